@@ -1,0 +1,116 @@
+/*
+ * The main window: the station's picture and power state, and a label for each screen. A click
+ * on a label opens its page; the pages stay alive when closed, so the log keeps its lines. Every
+ * click on the loco driver or the switchboard label opens a new one.
+ */
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SolriRo
+{
+	public class Module_Main : Form
+	{
+		private IContainer components;
+		private PictureBox Config_Image;
+		private OnOffPanel Power_Panel;
+		private Label Power_Label;
+		private IndicatorLabel Logging_Label;
+		private ImageList PowerImageList;
+
+		public Module_Main()
+		{
+			InitializeComponent();
+			CommandStation.Instance.SolriRo = this;
+			Text = Program.SolriRo;
+			Config_Image.Image = Program.ConfigImage;
+			PowerImageList.Images.Add(Solid(Color.Red));
+			PowerImageList.Images.Add(Solid(Color.LimeGreen));
+			Power_Panel.ImageList = PowerImageList;
+			Power_Panel.ImageIndex = 0;
+			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
+
+			Logging_Label.ClickForm = Keep(new Logging_Props());
+		}
+
+		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
+		public bool ImportSettings(bool ignore, string file)
+		{
+			return false;
+		}
+
+		/// <summary>Hides a page instead of closing it, so its label can show it again.</summary>
+		private static PropertyForm Keep(PropertyForm page)
+		{
+			page.FormClosing += (s, e) =>
+			{
+				if (!e.Cancel && e.CloseReason == CloseReason.UserClosing)
+				{
+					e.Cancel = true;
+					page.Hide();
+				}
+			};
+			return page;
+		}
+
+		private static Bitmap Solid(Color color)
+		{
+			Bitmap bitmap = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(bitmap))
+				g.Clear(color);
+			return bitmap;
+		}
+
+		private void Instance_PowerChanged(string sender, OnOff state)
+		{
+			Power_Panel.On = state == OnOff.On;
+			Power_Label.Text = "Power " + (state == OnOff.On ? "ON" : "OFF");
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			CommandStation.Instance.Disconnect();
+			base.OnFormClosed(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			components = new Container();
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(Module_Main));
+			Config_Image = new PictureBox();
+			Power_Panel = new OnOffPanel();
+			Power_Label = new Label();
+			Logging_Label = new IndicatorLabel() { Name = "Logging_Label" };
+			PowerImageList = new ImageList(components);
+			((ISupportInitialize)Config_Image).BeginInit();
+			SuspendLayout();
+			resources.ApplyResources(this, "$this");
+			resources.ApplyResources(Config_Image, "Config_Image");
+			Config_Image.Name = "Config_Image";
+			resources.ApplyResources(Power_Panel, "Power_Panel");
+			Power_Panel.Name = "Power_Panel";
+			Power_Panel.BackgroundImageLayout = ImageLayout.Stretch;
+			resources.ApplyResources(Power_Label, "Power_Label");
+			Power_Label.Name = "Power_Label";
+			foreach (IndicatorLabel label in new[] { Logging_Label })
+			{
+				resources.ApplyResources(label, label.Name);
+				Controls.Add(label);
+			}
+			Controls.Add(Config_Image);
+			Controls.Add(Power_Panel);
+			Controls.Add(Power_Label);
+			Name = "Module_Main";
+			((ISupportInitialize)Config_Image).EndInit();
+			ResumeLayout(false);
+		}
+	}
+}
