@@ -16,7 +16,12 @@ namespace SolriRo
 		private PictureBox Config_Image;
 		private OnOffPanel Power_Panel;
 		private Label Power_Label;
+		private IndicatorLabel USB_Label;
+		private IndicatorLabel Drive_Label;
+		private IndicatorLabel Switchboard_Label;
+		private IndicatorLabel Feedback_Label;
 		private IndicatorLabel Logging_Label;
+		private IndicatorLabel Script_Label;
 		private ImageList PowerImageList;
 
 		public Module_Main()
@@ -88,7 +93,12 @@ namespace SolriRo
 			Config_Image = new PictureBox();
 			Power_Panel = new OnOffPanel();
 			Power_Label = new Label();
+			USB_Label = new IndicatorLabel() { Name = "USB_Label" };
+			Drive_Label = new IndicatorLabel() { Name = "Drive_Label" };
+			Switchboard_Label = new IndicatorLabel() { Name = "Switchboard_Label" };
+			Feedback_Label = new IndicatorLabel() { Name = "Feedback_Label" };
 			Logging_Label = new IndicatorLabel() { Name = "Logging_Label" };
+			Script_Label = new IndicatorLabel() { Name = "Script_Label" };
 			PowerImageList = new ImageList(components);
 			((ISupportInitialize)Config_Image).BeginInit();
 			SuspendLayout();
@@ -100,7 +110,7 @@ namespace SolriRo
 			Power_Panel.BackgroundImageLayout = ImageLayout.Stretch;
 			resources.ApplyResources(Power_Label, "Power_Label");
 			Power_Label.Name = "Power_Label";
-			foreach (IndicatorLabel label in new[] { Logging_Label })
+			foreach (IndicatorLabel label in new[] { USB_Label, Drive_Label, Switchboard_Label, Feedback_Label, Logging_Label, Script_Label })
 			{
 				resources.ApplyResources(label, label.Name);
 				Controls.Add(label);

@@ -6,7 +6,7 @@ every received line is echoed, then answered from the in-memory state.
 Usage: python3 station.py DEVICE [--state FILE]
 Layout actions are typed on stdin (type "help" for the list).
 """
-import argparse, json, os, re, select, sys, tty
+import argparse, json, os, re, select, sys, termios, tty
 
 PFX = "[CS0] "
 TURN = ("/*", "//", "|*", "||")
@@ -269,7 +269,7 @@ def main():
     ap.add_argument("--state", help="rewrite this JSON file after every change")
     a = ap.parse_args()
     fd = os.open(a.device, os.O_RDWR | os.O_NOCTTY)
-    tty.setraw(fd)  # raw, no echo
+    tty.setraw(fd, termios.TCSANOW)  # raw, no echo; keeps lines already sent
     st = Station(fd, a.state)
     st.changed(f"stand-in station ready on {a.device}; " + USAGE)
     watch, dbuf, ibuf = [fd, 0], b"", b""

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace SolriRo.Tests
+{
+	public class StationLinkTests
+	{
+		[Fact]
+		public void CommandsAndLayoutReachTheEvents()
+		{
+			TestSetup.Registry();
+			var seen = new List<string>();
+			CommandStation.PowerEventHandler power = (s, state) => { lock (seen) seen.Add("P" + state); };
+			CommandStation.TurnoutEventHandler turnout = (s, n, state, output) => { lock (seen) seen.Add("T" + n + state + output); };
+			CommandStation.FeedbackEventHandler feedback = (s, n, state, bus, address, polarity) => { lock (seen) seen.Add("F" + n + state + bus + address); };
+			CommandStation.Instance.PowerChanged += power;
+			CommandStation.Instance.TurnoutChanged += turnout;
+			CommandStation.Instance.FeedbackChanged += feedback;
+			try
+			{
+				using (Station station = new Station())
+				{
+					Assert.False(CommandStation.Instance.IsDemo);
+					Assert.True(CommandStation.Instance.WriteCOMPort("P:ON", "[DEM]"));
+					Assert.True(Station.Until(() => seen.Contains("POn")));
+					CommandStation.Instance.WriteCOMPort("T: 5 /*", "[DEM]");
+					Assert.True(Station.Until(() => seen.Contains("T5ThrownOn")));
+					station.Act("block 3 7");
+					Assert.True(Station.Until(() => seen.Contains("F3Ons887")));
+					Assert.True(Station.Until(() => CommandStation.Instance.Track_Current > 0));
+				}
+				Assert.True(CommandStation.Instance.IsDemo);
+			}
+			finally
+			{
+				CommandStation.Instance.PowerChanged -= power;
+				CommandStation.Instance.TurnoutChanged -= turnout;
+				CommandStation.Instance.FeedbackChanged -= feedback;
+			}
+		}
+
+		[Fact]
+		public void RepeatedReportsCountOnlyWhileAScriptRuns()
+		{
+			int reports = 0;
+			CommandStation.TurnoutEventHandler count = (s, n, state, output) => reports++;
+			CommandStation.Instance.TurnoutChanged += count;
+			CommandStation.Instance.Receive("[CS0] T:9 ||");
+			CommandStation.Instance.Receive("[CS0] T:9 /*");
+			CommandStation.Instance.Receive("[CS0] T:9 /*");
+			Assert.Equal(2, reports);
+			CommandStation.Instance.NoPrevCheck = true;
+			CommandStation.Instance.Receive("[CS0] T:9 /*");
+			CommandStation.Instance.NoPrevCheck = false;
+			CommandStation.Instance.TurnoutChanged -= count;
+			Assert.Equal(3, reports);
+		}
+	}
+}
