@@ -176,7 +176,7 @@ namespace SolriRo
         /// <summary>
         /// Also plays the matching system sound, so each icon overload makes a sound when called.
         /// </summary>
-        private static System.Drawing.Bitmap GetIcon(System.Windows.Forms.MessageBoxIcon icon)
+        internal static System.Drawing.Bitmap GetIcon(System.Windows.Forms.MessageBoxIcon icon)
         {
             switch (icon)
             {

@@ -6,7 +6,9 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 
 namespace SolriRo
 {
@@ -37,12 +39,49 @@ namespace SolriRo
 			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
 
 			Logging_Label.ClickForm = Keep(new Logging_Props());
+			Script_Label.ClickForm = Keep(new Script_Props());
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
+		/// <param name="ignore">true: a file that cannot be read is only logged; false: the user is told in a message box.</param>
 		public bool ImportSettings(bool ignore, string file)
 		{
-			return false;
+			Settings settings;
+			try
+			{
+				using (Stream stream = File.OpenRead(file))
+					settings = (Settings)new XmlSerializer(typeof(Settings)).Deserialize(stream);
+			}
+			catch (Exception ex)
+			{
+				string error = "Cannot import " + file + ": " + (ex.InnerException ?? ex).Message;
+				CommandStation.Instance.Log("[ERR] " + error);
+				if (!ignore)
+					MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return false;
+			}
+			ReflectionExtensions.CopyFrom(CommandStation.Instance.ext88, settings.ext88);
+			ReflectionExtensions.CopyFrom(CommandStation.Instance.xnet, settings.xnet);
+			ReflectionExtensions.CopyFrom(CommandStation.Instance.rsbus, settings.rsbus);
+			ReflectionExtensions.CopyFrom(CommandStation.Instance.s16, settings.s16);
+			ReflectionExtensions.CopyFrom(CommandStation.Instance.cmd, settings.cmd);
+			foreach (Control control in Controls)
+			{
+				IndicatorLabel label = control as IndicatorLabel;
+				if (label != null && label.ClickForm != null)
+					label.ClickForm.SaveToModuleForImport();
+			}
+			return true;
+		}
+
+		/// <summary>A settings file: the station's settings models.</summary>
+		public class Settings
+		{
+			public ext88 ext88;
+			public XNET xnet;
+			public RSBus rsbus;
+			public S16 s16;
+			public CMD cmd;
 		}
 
 		/// <summary>Hides a page instead of closing it, so its label can show it again.</summary>

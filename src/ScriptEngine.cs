@@ -169,7 +169,7 @@ public class ScriptEngine
         {
         if (address != 0)
             {
-            EnqueueEvent(new OnEvent() { name = state == 0 ? "BLOCKENTER" : "BLOCKLEAVE", args = feedback.ToString(), parms = address.ToString() });
+            EnqueueEvent(new OnEvent() { name = state == OnOff.On ? "BLOCKENTER" : "BLOCKLEAVE", args = feedback.ToString(), parms = address.ToString() });
             }
         else
             EnqueueEvent(new OnEvent() { name = "FEEDBACK", args = feedback.ToString(), parms = state.ToString() });
@@ -1302,7 +1302,7 @@ public class ScriptEngine
                                 {
                                 onEvent.returnsp = returnstack.Count;
                                 eventstack.Push(onEvent);
-                                returnstack.Push(line);
+                                returnstack.Push(line - 1);
                                 line = onHandlers[onEvent.name] + 1;
                                 }
                             }

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Xunit;
+
+namespace SolriRo.Tests
+{
+	public class ScriptTests
+	{
+		/// <summary>A main window on the test's thread, shown: the engine and the dialogs invoke on it.</summary>
+		static Module_Main Main()
+		{
+			TestSetup.Registry();
+			Module_Main main = new Module_Main();
+			main.Show();
+			return main;
+		}
+
+		/// <summary>Runs a script to its end, keeping the window's messages flowing; returns the lines it logged.</summary>
+		static List<string> Run(string[] lines, Action beforeRun = null, Action<List<string>> whileRunning = null)
+		{
+			Module_Main main = CommandStation.Instance.SolriRo ?? Main();
+			var log = new List<string>();
+			CommandStation.LogHandler logged = l => { lock (log) log.Add(l); };
+			CommandStation.Instance.Logging += logged;
+			try
+			{
+				ScriptEngine engine = new ScriptEngine(lines);
+				if (beforeRun != null)
+					beforeRun();
+				engine.Run();
+				if (whileRunning != null)
+					whileRunning(log);
+				Assert.True(Station.Until(() => { lock (log) return log.Contains("[DRS] L:Script terminated"); }), string.Join("\n", log));
+			}
+			finally
+			{
+				CommandStation.Instance.Logging -= logged;
+				CommandStation.Instance.SolriRo = null;
+			}
+			return log;
+		}
+
+		/// <summary>What the script itself logged.</summary>
+		static List<string> Drs(List<string> log)
+		{
+			lock (log)
+				return log.Where(l => l.StartsWith("[DRS] L:")).Select(l => l.Substring(8)).ToList();
+		}
+
+		static List<string> Script(params string[] lines)
+		{
+			return Drs(Run(lines));
+		}
+
+		[Fact]
+		public void ExpressionsAndConditions()
+		{
+			List<string> log = Script(
+				"VAR(2) a",
+				"VAR b",
+				"$b = $a * 3",
+				"VAR s",
+				"ASSIGN(x + $a) s",
+				"LOG b=$b s=$s",
+				"IF($b >= 6) LOG ge",
+				"IF($b != 6) LOG ne",
+				"IF(abc < abd) LOG less",
+				"IF(0) LOG zero",
+				"IF(text) LOG text",
+				"$s = $s - 1");
+			Assert.Equal(new[] { "b=6 s=x2", "ge", "less", "text", "ERROR: cannot apply '*', '/', ':' or '-' to strings", "Script terminated" }, log);
+		}
+
+		[Fact]
+		public void LabelsAndSubroutines()
+		{
+			List<string> log = Script(
+				"VAR(0) n",
+				"loop:",
+				"$n = $n + 1",
+				"IF($n < 3) GOTO loop",
+				"GOSUB sub",
+				"LOG after $n",
+				"RETURN",
+				"LOG never",
+				"sub:",
+				"GOSUB inner",
+				"LOG sub $n",
+				"RETURN",
+				"inner:",
+				"LOG inner",
+				"RETURN");
+			Assert.Equal(new[] { "inner", "sub 3", "after 3", "Script terminated" }, log);
+		}
+
+		[Fact]
+		public void ScriptErrorsAreLoggedWithTheirLine()
+		{
+			List<string> log = Script(
+				"twice:",
+				"twice:",
+				"FOO 1",
+				"ASSIGN(1) nothing");
+			Assert.Equal(new[] {
+				"ERROR: label 'twice:' already declared at line 0",
+				"ERROR: Unknown script keyword, label or variable: FOO at line: 2",
+				"ERROR: variable 'nothing' not declared",
+				"Script terminated" }, log);
+		}
+
+		[Fact]
+		public void EventsRunTheirHandlerBetweenLines()
+		{
+			var lines = new List<string> { "LOG first", "LOG second", "STOP" };
+			foreach (string name in new[] { "POWER", "TURNOUT", "FEEDBACK", "BLOCKENTER", "BLOCKLEAVE", "SHORT" })
+				lines.AddRange(new[] { "ON " + name, "LOG $$EVENT:$$ARGS:$$PARMS", "RETURN" });
+			List<string> log = Drs(Run(lines.ToArray(), () =>
+			{
+				CommandStation.Instance.NoPrevCheck = true;
+				foreach (string report in new[] { "P:ON", "T:5 /*", "F:3:1", "F:4:1 s88 7 +", "F:4:0 s88 7 +", "S:1" })
+					CommandStation.Instance.Receive("[CS0] " + report);
+			}));
+			Assert.Equal(new[] { "first", "POWER:On:", "TURNOUT:5:/*", "FEEDBACK:3:On", "BLOCKENTER:4:7", "BLOCKLEAVE:4:7", "SHORT:1:", "second", "Script terminated" }, log);
+			Assert.False(CommandStation.Instance.NoPrevCheck);
+		}
+
+		class ImportProbe : PropertyForm
+		{
+			public int FirstContact = -1;
+			public override void SaveToModuleForImport()
+			{
+				FirstContact = CommandStation.Instance.ext88.S88FirstContact;
+			}
+		}
+
+		[Fact]
+		public void ImportCopiesTheFileIntoTheModelsAndSendsThePages()
+		{
+			Module_Main window = Main();
+			string backup = Path.GetTempFileName(), file = Path.GetTempFileName();
+			CommandStation cs = CommandStation.Instance;
+			using (Stream stream = File.Create(backup))
+				new XmlSerializer(typeof(Module_Main.Settings)).Serialize(stream, new Module_Main.Settings { ext88 = cs.ext88, xnet = cs.xnet, rsbus = cs.rsbus, s16 = cs.s16, cmd = cs.cmd });
+			File.WriteAllText(file, "<Settings><ext88><S88FirstContact>32</S88FirstContact><S88ContactCount>48</S88ContactCount></ext88>" +
+				"<cmd><PowerOnAtStartup>true</PowerOnAtStartup></cmd></Settings>");
+			IndicatorLabel label = TestSetup.Field<IndicatorLabel>(window, "Feedback_Label");
+			ImportProbe probe = new ImportProbe();
+			label.ClickForm = probe;
+			try
+			{
+				List<string> log = Script("VAR r", "$r = $IMPORT(true) " + file, "LOG $r", "$r = $IMPORT(true) " + file + ".missing", "LOG $r");
+				Assert.Equal(new[] { "True", "False", "Script terminated" }, log);
+				Assert.Equal(32, probe.FirstContact);
+				Assert.Equal(48m, cs.ext88.S88ContactCount);
+				Assert.True(cs.cmd.PowerOnAtStartup);
+			}
+			finally
+			{
+				label.ClickForm = null;
+				Assert.True(window.ImportSettings(true, backup));
+			}
+			Assert.False(cs.cmd.PowerOnAtStartup);
+		}
+
+		[Fact]
+		public void ScriptDrivesTheStandInStation()
+		{
+			bool answering = true;
+			// The dialog runs modally on the window's thread; the user's answer comes from another thread.
+			System.Threading.Thread user = new System.Threading.Thread(() =>
+			{
+				while (answering)
+				{
+					Form input = typeof(InputForm).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) as Form;
+					if (input != null && input.Visible)
+						input.Invoke(new MethodInvoker(() =>
+						{
+							TestSetup.Field<TextBox>(input, "InputBox").Text = "17";
+							TestSetup.Field<Button>(input, "OkButton").PerformClick();
+						}));
+					System.Threading.Thread.Sleep(50);
+				}
+			}) { IsBackground = true };
+			using (Station station = new Station())
+			{
+				List<string> log = null;
+				user.Start();
+				try
+				{
+					log = Run(new[] {
+						"POWER ON",
+						"TURNOUT 5 /",
+						"FLUSH",
+						"LOG waiting",
+						"WAITFOR(5000) F:\\s*3:1",
+						"WRITECV 3 7",
+						"VAR cv",
+						"$cv = $READCV 3",
+						"VAR p",
+						"$p = $POWER",
+						"VAR t",
+						"$t = $TURNOUT 5",
+						"VAR answer",
+						"$answer = $INPUT(Question:42:Test) Value?",
+						"LOG power=$p turnout=$t cv=$cv answer=$answer",
+						"wait:",
+						"PAUSE",
+						"GOTO wait",
+						"ON USBDISCONNECT",
+						"LOG $$EVENT:$$ARGS",
+						"RETURN",
+						"ON USBCONNECT",
+						"LOG $$EVENT:$$ARGS",
+						"STOP" }, null, running =>
+					{
+						Assert.True(Station.Until(() => Drs(running).Contains("waiting")));
+						station.Act("flip 3");
+						Assert.True(Station.Until(() => Drs(running).Any(l => l.StartsWith("power="))));
+						CommandStation.Instance.Connect(Path.Combine(Path.GetTempPath(), "solriro-test-app"));
+					});
+				}
+				finally
+				{
+					answering = false;
+				}
+				Assert.Equal(new[] { "waiting", "power=ON turnout=// cv=7 answer=17", "USBDISCONNECT:IB 3", "USBCONNECT:IB 3", "Script terminated" }, Drs(log));
+				string state = station.State;
+				Assert.Contains("\"power\": true", state);
+				Assert.Matches("\"5\": \"//\"", state);
+				Assert.Matches("\"SVC\": \\{\\s*\"3\": 7", state);
+				Assert.Matches("\"3\": 1", state);
+			}
+		}
+	}
+}
