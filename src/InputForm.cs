@@ -64,7 +64,7 @@ namespace SolriRo
             // 
             // IconBox
             // 
-            this.IconBox.Location = new System.Drawing.Point(30, 27);
+            this.IconBox.Location = new System.Drawing.Point(30, 41);
             this.IconBox.Name = "IconBox";
             this.IconBox.Size = new System.Drawing.Size(38, 38);
             this.IconBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
@@ -72,11 +72,11 @@ namespace SolriRo
             // 
             // MessageLabel
             // 
-            this.MessageLabel.AutoSize = true;
             this.MessageLabel.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.MessageLabel.Location = new System.Drawing.Point(90, 34);
-            this.MessageLabel.Margin = new System.Windows.Forms.Padding(0, 0, 12, 70);
+            this.MessageLabel.Location = new System.Drawing.Point(90, 20);
             this.MessageLabel.Name = "MessageLabel";
+            this.MessageLabel.Size = new System.Drawing.Size(258, 80);
+            this.MessageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // InputPanel
             // 
@@ -107,12 +107,11 @@ namespace SolriRo
             // 
             this.AcceptButton = this.OkButton;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.AutoSize = true;
             this.BackColor = System.Drawing.SystemColors.Window;
             this.ClientSize = new System.Drawing.Size(360, 150);
+            this.Controls.Add(this.InputPanel);
             this.Controls.Add(this.IconBox);
             this.Controls.Add(this.MessageLabel);
-            this.Controls.Add(this.InputPanel);
             this.Font = new System.Drawing.Font("Tahoma", 16.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

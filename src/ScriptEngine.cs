@@ -193,12 +193,13 @@ public class ScriptEngine
         lock (echoEvent)
             {
             echoMessage = message;
+            Monitor.Exit(echoEvent);
             if (!CommandStation.Instance.WriteCOMPort(message, "[DEM]") && !CommandStation.Instance.IsDemo)
                 {
+                Monitor.Enter(echoEvent);
                 echoMessage = null;
                 throw new USBError("Cannot write to " + CommandStation.Instance.ConnectVia.ToString());
                 }
-            Monitor.Exit(echoEvent);
             bool echoed = (doNotWait || noWait || CommandStation.Instance.IsDemo) || echoEvent.WaitOne(2000, true);
             Monitor.Enter(echoEvent);
             echoMessage = null;
@@ -1156,8 +1157,8 @@ public class ScriptEngine
         {
         if (IsRunning)
             {
-            stop = true;
             executerThread.Interrupt();
+            stop = true;
             }
         }
 
@@ -1330,6 +1331,8 @@ public class ScriptEngine
                 if (line == lines.Length) stop = true;
                 }
             }
+        // Stop's interrupt may still be pending when it came outside a wait: take it before the waits below
+        try { Thread.Sleep(0); } catch (ThreadInterruptedException) { }
         executerThread = null;
         CommandStation.Instance.Parse -= new CommandStation.ParseEventHandler(Instance_Parse);
         CommandStation.Instance.PowerChanged -= new CommandStation.PowerEventHandler(Instance_PowerChanged);

@@ -76,7 +76,7 @@ namespace SolriRo
             resources.GetString("ScriptText.AutoCompleteCustomSource2"),
             resources.GetString("ScriptText.AutoCompleteCustomSource3"),
             resources.GetString("ScriptText.AutoCompleteCustomSource4")});
-            this.ScriptText.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
+            this.ScriptText.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None; // a multiline box has none (Mono would replace the text on Enter)
             this.ScriptText.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
             this.ScriptText.HideSelection = false;
             this.ScriptText.Name = "ScriptText";

@@ -126,9 +126,7 @@ namespace SolriRo
             prevLine = line;
             invokeResult = BeginInvoke(new MethodInvoker(delegate
             {
-                int charIndex = 0;
-                for (int i = 0; i != line; i++)
-                    charIndex += ScriptText.Lines[i].Length + 2; // including \r\n
+                int charIndex = ScriptText.GetFirstCharIndexFromLine(line);
 
                 ScriptText.Select(charIndex, 0);
                 ScriptText.ScrollToCaret();

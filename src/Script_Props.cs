@@ -52,9 +52,11 @@ namespace SolriRo
 			this.HasApplyButton = false;
 			this.Name = "Script_Props";
 			this.MainGroup.ResumeLayout(false);
+			this.MainGroup.PerformLayout();
 			this.Content_Panel.ResumeLayout(false);
 			this.Button_Panel.ResumeLayout(false);
 			this.ResumeLayout(false);
+			this.PerformLayout();
 		}
 	}
 }

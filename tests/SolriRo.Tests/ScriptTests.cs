@@ -25,7 +25,14 @@ namespace SolriRo.Tests
 		{
 			Module_Main main = CommandStation.Instance.SolriRo ?? Main();
 			var log = new List<string>();
-			CommandStation.LogHandler logged = l => { lock (log) log.Add(l); };
+			// Kept like the log window keeps them: lines from other threads are added on the window's thread.
+			CommandStation.LogHandler logged = l =>
+			{
+				if (main.InvokeRequired)
+					main.Invoke(new MethodInvoker(() => { lock (log) log.Add(l); }));
+				else
+					lock (log) log.Add(l);
+			};
 			CommandStation.Instance.Logging += logged;
 			try
 			{
