@@ -36,6 +36,7 @@ namespace SolriRo
 			Power_Panel.ImageIndex = 0;
 			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
 
+			USB_Label.ClickForm = Keep(new USB_Props());
 			Logging_Label.ClickForm = Keep(new Logging_Props());
 		}
 

@@ -209,6 +209,8 @@ namespace SolriRo
 			Content_Panel.Name = "Content_Panel";
 			Content_Panel.Controls.Add(Property_Image);
 			Content_Panel.Controls.Add(MainGroup);
+			resources.ApplyResources(Button_Panel, "Button_Panel");
+			Button_Panel.Name = "Button_Panel";
 			foreach (Button button in new[] { Help_Button, Apply_Button, Cancel_Button })
 			{
 				resources.ApplyResources(button, button == Help_Button ? "Help_Button" : button == Apply_Button ? "Apply_Button" : "Cancel_Button");
@@ -221,8 +223,6 @@ namespace SolriRo
 			Apply_Button.Click += Apply_Button_Click;
 			Cancel_Button.Click += Cancel_Button_Click;
 			Help_Button.Click += Help_Button_Click;
-			resources.ApplyResources(Button_Panel, "Button_Panel");
-			Button_Panel.Name = "Button_Panel";
 			Controls.Add(Content_Panel);
 			Controls.Add(Button_Panel);
 			MaximizeBox = false;

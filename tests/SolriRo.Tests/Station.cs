@@ -15,7 +15,8 @@ namespace SolriRo.Tests
 
 		public Station()
 		{
-			string app = Path.Combine(Path.GetTempPath(), "solriro-test-app"), dev = Path.Combine(Path.GetTempPath(), "solriro-test-st");
+			string name = Path.Combine(Path.GetTempPath(), "solriro-test-" + Process.GetCurrentProcess().Id);
+			string app = name + "-app", dev = name + "-st";
 			File.Delete(app);
 			File.Delete(dev);
 			socat = Start("socat", "pty,link=" + app + ",raw,echo=0 pty,link=" + dev + ",raw,echo=0");

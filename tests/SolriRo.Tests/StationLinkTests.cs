@@ -40,6 +40,26 @@ namespace SolriRo.Tests
 		}
 
 		[Fact]
+		public void ConnectionPageUpdatesFirmwareAndResetsTheStation()
+		{
+			TestSetup.Registry();
+			string firmware = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(firmware, "VERSION 2.5 and some more bytes than one data line of thirty-two holds");
+			USB_Props page = new USB_Props();
+			TestSetup.Field<System.Windows.Forms.TextBox>(page, "Firmware_Box").Text = firmware;
+			using (Station station = new Station())
+			{
+				CommandStation.Instance.WriteCOMPort("T: 4 /*", "[DEM]");
+				Assert.True(page.UpdateFirmware(true));
+				Assert.True(Station.Until(() => CommandStation.Instance.Version == "2.5"));
+				Assert.True(page.FactoryReset(true));
+				Assert.Contains("\"turnouts\": {}", station.State);
+				Assert.Contains("\"version\": \"2.5\"", station.State);
+			}
+			Assert.False(page.UpdateFirmware(true));
+		}
+
+		[Fact]
 		public void RepeatedReportsCountOnlyWhileAScriptRuns()
 		{
 			int reports = 0;
