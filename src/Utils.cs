@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -56,6 +57,33 @@ namespace SolriRo
 			catch (Exception ex)
 			{
 				MessageBox.Show("Cannot open " + path + "\n\n" + ex.Message, Program.SolriRo);
+			}
+		}
+
+		/// <summary>Paints color over the area joined to start whose pixels differ from the start pixel by at most tolerance in each of A, R, G and B.</summary>
+		public static void FloodFill(Bitmap bmp, Point start, Color color, int tolerance)
+		{
+			if (!new Rectangle(Point.Empty, bmp.Size).Contains(start))
+				return;
+			Color target = bmp.GetPixel(start.X, start.Y);
+			bool[,] seen = new bool[bmp.Width, bmp.Height];
+			Stack<Point> points = new Stack<Point>();
+			points.Push(start);
+			while (points.Count != 0)
+			{
+				Point p = points.Pop();
+				if (p.X < 0 || p.Y < 0 || p.X >= bmp.Width || p.Y >= bmp.Height || seen[p.X, p.Y])
+					continue;
+				seen[p.X, p.Y] = true;
+				Color c = bmp.GetPixel(p.X, p.Y);
+				if (Math.Abs(c.A - target.A) > tolerance || Math.Abs(c.R - target.R) > tolerance
+					|| Math.Abs(c.G - target.G) > tolerance || Math.Abs(c.B - target.B) > tolerance)
+					continue;
+				bmp.SetPixel(p.X, p.Y, color);
+				points.Push(new Point(p.X + 1, p.Y));
+				points.Push(new Point(p.X - 1, p.Y));
+				points.Push(new Point(p.X, p.Y + 1));
+				points.Push(new Point(p.X, p.Y - 1));
 			}
 		}
 	}
