@@ -57,8 +57,8 @@ namespace SolriRo
         }
 
         public ImageEdit(Bitmap bmp, int width = 340, int height = 72)
+            : this()
         {
-            InitializeComponent();
             orgImage = bmp;
             editImage = new Bitmap(bmp);
             displayImage = new Bitmap(editImage, Zoom(editImage.Width), Zoom(editImage.Height));
