@@ -300,6 +300,22 @@ namespace SolriRo
 				if (ModuleConfigRead != null)
 					ModuleConfigRead();
 			}
+			else if ((m = Regex.Match(body, @"^C:IN\s+(\d+)((?:\s+(?:A|ON|OFF|INV|SW)\s+\d+)*)")).Success)
+			{
+				S16_Input input = s16.Inputs[int.Parse(m.Groups[1].Value)];
+				foreach (Match pair in Regex.Matches(m.Groups[2].Value, @"(A|ON|OFF|INV|SW)\s+(\d+)"))
+				{
+					int value = int.Parse(pair.Groups[2].Value);
+					switch (pair.Groups[1].Value)
+					{
+						case "A": input.Address = value; break;
+						case "ON": input.OnDelay = value; break;
+						case "OFF": input.OffDelay = value; break;
+						case "INV": input.Invert = value == 1; break;
+						default: input.SendWhat = value; break;
+					}
+				}
+			}
 			else if ((m = Regex.Match(body, @"^A:\s*(\d+) S (\d+) D (\d+) F (\d+)")).Success)
 			{
 				int address = int.Parse(m.Groups[1].Value);

@@ -272,13 +272,15 @@ namespace SolriRo
 		/// </summary>
 		public override void SaveToModule()
 		{
+			// Taken before anything is sent: the station's answer to "C:S88 CB .." brings back its
+			// old report settings into the model.
+			string report = CommandStation.Instance.CommandSet + "C:S88 RO " + (CommandStation.Instance.ext88.S88ReportAfterPowerOn ? '1' : '0') +
+				" RD " + (CommandStation.Instance.ext88.S88ReportDelay / 10).ToString();
 			CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "Y:S " + CommandStation.Instance.SerialNumber + " " + CommandStation.Instance.SerialSuffix, "[DEM]");
 			CommandStation.Delay(100);
 			CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "C:S88 " + "CB " + CommandStation.Instance.ext88.S88FirstContact.ToString() + " CC " + CommandStation.Instance.ext88.S88ContactCount.ToString(), "[DEM]");
 			CommandStation.Delay(100);
-			CommandStation.Instance.WriteCOMPort(
-				CommandStation.Instance.CommandSet + "C:S88 RO " + (CommandStation.Instance.ext88.S88ReportAfterPowerOn ? '1' : '0') +
-				" RD " + (CommandStation.Instance.ext88.S88ReportDelay / 10).ToString(), "[DEM]");
+			CommandStation.Instance.WriteCOMPort(report, "[DEM]");
 			CommandStation.Delay(100);
 			inputProps_Panel.SaveToModule();
 			s88FirstContact_ValueChanged = false;
@@ -362,6 +364,9 @@ namespace SolriRo
 
 		private void ext88_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
+			// The bound controls and the monitor grid read the model again: Mono's bindings do not
+			// follow a model's PropertyChanged.
+			ext88BindingSource.ResetBindings(false);
 			// Only changes to contact counts or first contacts on any of the three buses matter
 			// here; other property names are ignored.
 			if (e.PropertyName.Equals("S88Contacts") || e.PropertyName.Equals("R_BusContactCount")
@@ -1229,8 +1234,9 @@ namespace SolriRo
 			// 
 			// S88ContactsBindingSource
 			// 
-			this.S88ContactsBindingSource.DataMember = "S88Contacts";
+			// DataSource before DataMember: Mono drops a DataMember set before the DataSource.
 			this.S88ContactsBindingSource.DataSource = this.ext88BindingSource;
+			this.S88ContactsBindingSource.DataMember = "S88Contacts";
 			// 
 			// tabPage_Ext88
 			// 
@@ -1311,8 +1317,9 @@ namespace SolriRo
 			// 
 			// ext88ModulesBindingSource1
 			// 
-			this.ext88ModulesBindingSource1.DataMember = "ext88Modules";
+			// DataSource before DataMember: Mono drops a DataMember set before the DataSource.
 			this.ext88ModulesBindingSource1.DataSource = this.ext88BindingSource;
+			this.ext88ModulesBindingSource1.DataMember = "ext88Modules";
 			// 
 			// S88ControlCount
 			// 

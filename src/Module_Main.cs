@@ -37,6 +37,7 @@ namespace SolriRo
 			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
 
 			Logging_Label.ClickForm = Keep(new Logging_Props());
+			Feedback_Label.ClickForm = Keep(new Ext88N_Props());
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
