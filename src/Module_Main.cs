@@ -38,6 +38,7 @@ namespace SolriRo
 
 			USB_Label.ClickForm = Keep(new USB_Props());
 			Logging_Label.ClickForm = Keep(new Logging_Props());
+			Feedback_Label.ClickForm = Keep(new Ext88N_Props());
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
