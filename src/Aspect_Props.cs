@@ -37,6 +37,8 @@ namespace SolriRo
       : this()
     {
       Config = panelConfig;
+      // Mono drops the designer's DataMember "Aspects" of a source chained to another: bind the aspects directly
+      aspectsBindingSource.DataSource = panelConfig.Aspects;
       // Define data a binding source for the form (picked up by each control) - address and aspects
       buttonPanelConfigBindingSource.Add(panelConfig);
 
@@ -125,7 +127,7 @@ namespace SolriRo
       if (openImageFileDialog.ShowDialog(this) == DialogResult.OK)
       {
         String FileName = openImageFileDialog.FileName;
-        String CurrentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring("file:///".Length));
+        String CurrentPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
 
         if (FileName.StartsWith(CurrentPath))
           FileName = FileName.Substring(CurrentPath.Length + 1);
@@ -614,8 +616,8 @@ namespace SolriRo
             this.BlinkOff,
             this.Filler,
             this.steadyImageDataGridViewTextBoxColumn,
-            this.blinkOffImageDataGridViewTextBoxColumn,
-            this.blinkOnImageDataGridViewTextBoxColumn});
+            this.blinkOnImageDataGridViewTextBoxColumn,
+            this.blinkOffImageDataGridViewTextBoxColumn});
       this.aspectsGrid.DataSource = this.aspectsBindingSource;
       dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.TopCenter;
       dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Window;

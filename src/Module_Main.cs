@@ -37,6 +37,12 @@ namespace SolriRo
 			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
 
 			Logging_Label.ClickForm = Keep(new Logging_Props());
+			Switchboard_Label.Click += (s, e) =>
+			{
+				Switchboard_Props board = new Switchboard_Props();
+				Control_Props.switchboards.Add(board);
+				board.Show();
+			};
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>

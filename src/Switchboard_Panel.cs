@@ -143,6 +143,9 @@ namespace SolriRo
             this.ActiveControl = turnoutAddress;
 
             CommandStation.Instance.PowerChanged +=new CommandStation.PowerEventHandler(Instance_PowerChanged);
+            foreach (Control c in Controls)
+                if (c is TurnoutButtons)
+                    (c as TurnoutButtons).ConfigSaved += new EventHandler(TurnoutButtons_ConfigSaved);
         }
 
         SwitchboardPanelConfig _config = new SwitchboardPanelConfig();
@@ -170,6 +173,11 @@ namespace SolriRo
                 GO_Button.Checked = true;
             else
                 Stop_Button.Checked = true;
+        }
+
+        private void TurnoutButtons_ConfigSaved(object sender, EventArgs e)
+        {
+            Program.ModuleKey.SetValue("Control/SwitchConfigs/" + TurnoutAddress.ToString(), Config);
         }
 
         private void GO_Button_Click(object sender, EventArgs e)
@@ -841,5 +849,15 @@ namespace SolriRo
 
         }
     #endregion Designer
+    }
+
+    /// <summary>
+    ///   A switchboard's configuration: its first turnout and its sixteen buttons, kept as XML
+    /// </summary>
+    [Serializable]
+    public class SwitchboardPanelConfig
+    {
+        public int TurnoutAddress { get; set; }
+        public ButtonPanelConfig[] SwitchPanels { get; set; } = new ButtonPanelConfig[16];
     }
 }

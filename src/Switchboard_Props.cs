@@ -35,7 +35,7 @@ namespace SolriRo
 
 		protected override void OnLoad(EventArgs e)
 		{
-			System.IO.Directory.SetCurrentDirectory(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase.Substring("file:///".Length)));
+			System.IO.Directory.SetCurrentDirectory(System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath));
 			base.OnLoad(e);
 			turnout_Panel.ForeColor = FormForecolor;
 			if (FirstTurnout == 1)
