@@ -39,6 +39,12 @@ namespace SolriRo
 			USB_Label.ClickForm = Keep(new USB_Props());
 			Logging_Label.ClickForm = Keep(new Logging_Props());
 			Feedback_Label.ClickForm = Keep(new Ext88N_Props());
+			Switchboard_Label.Click += (s, e) =>
+			{
+				Switchboard_Props board = new Switchboard_Props();
+				Control_Props.switchboards.Add(board);
+				board.Show();
+			};
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
