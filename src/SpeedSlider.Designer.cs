@@ -64,7 +64,7 @@ namespace SolriRo
       this.Speed_Panel.MaximumSize = new System.Drawing.Size(280, 129);
       this.Speed_Panel.MinimumSize = new System.Drawing.Size(8, 129);
       this.Speed_Panel.Name = "Speed_Panel";
-      this.Speed_Panel.Size = new System.Drawing.Size(280, 129);
+      this.Speed_Panel.Size = new System.Drawing.Size(8, 129);
       this.Speed_Panel.TabIndex = 1;
       // 
       // Speed_Tracker
