@@ -315,6 +315,22 @@ namespace SolriRo
 				if (!System.Linq.Enumerable.SequenceEqual(functions, loco.Functions))
 					loco.Functions = functions;
 			}
+			else if ((m = Regex.Match(body, @"^C:DCC AS (\d+):([0-3])")).Success)
+			{
+				int address = int.Parse(m.Groups[1].Value);
+				cmd.AddressSteps.RemoveAll(s => s.Address == address);
+				cmd.AddressSteps.Add(new AddressStep() { Address = address, Steps = new[] { "Auto steps", "14 steps", "28 steps", "128 steps" }[int.Parse(m.Groups[2].Value)] });
+			}
+			else if ((m = Regex.Match(body, @"^C:CMD SLOT (\d+) S (\d+) D (\d+) F (\d+)")).Success)
+			{
+				LocoSlot slot = new LocoSlot() { Address = int.Parse(m.Groups[1].Value), Speed = int.Parse(m.Groups[2].Value) };
+				slot.Direction = m.Groups[3].Value == "0" ? Direction.Forward : Direction.Reverse;
+				ulong mask = ulong.Parse(m.Groups[4].Value);
+				for (int f = 0; f < slot.Functions.Length; f++)
+					slot.Functions[f] = ((mask >> f) & 1) != 0;
+				cmd.ActualSlots.RemoveAll(s => s.Address == slot.Address);
+				cmd.ActualSlots.Add(slot);
+			}
 		}
 	}
 }
