@@ -37,6 +37,12 @@ namespace SolriRo
 			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
 
 			Logging_Label.ClickForm = Keep(new Logging_Props());
+			Drive_Label.Click += (s, e) =>
+			{
+				Drive_Props driver = new Drive_Props();
+				Control_Props.drivers.Add(driver);
+				driver.Show(this);
+			};
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
