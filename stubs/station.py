@@ -12,7 +12,7 @@ PFX = "[CS0] "
 TURN = ("/*", "//", "|*", "||")
 IN_KEYS = ("A", "ON", "OFF", "INV", "SW")
 USAGE = ("actions: flip N | set N 0|1 | block N ADDR | leave N ADDR | short [BUS] | "
-         "turnout N /| | power on|off | state")
+         "turnout N /| | loco ADDR [S n] [D 0|1] [F mask] | power on|off | state")
 
 
 def initial(keep=None):
@@ -254,6 +254,10 @@ class Station:
                 self.s["turnouts"][n] = w[2] * 2
                 self.changed(f"turnout {n}: {w[2] * 2} (at the station)")
                 return self.send(self.tline(n))
+            if w[0] == "loco" and len(w) >= 4:  # driven at the station (a handheld)
+                out = self.command("A:" + " ".join(w[1:]))
+                if out is not None:
+                    return self.send(*out)
             if w[0] == "power" and len(w) == 2 and w[1] in ("on", "off"):
                 return self.send(*self.set_power(w[1] == "on"))
             if w == ["state"]:
