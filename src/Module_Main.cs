@@ -45,6 +45,12 @@ namespace SolriRo
 				Control_Props.switchboards.Add(board);
 				board.Show();
 			};
+			Drive_Label.Click += (s, e) =>
+			{
+				Drive_Props driver = new Drive_Props();
+				Control_Props.drivers.Add(driver);
+				driver.Show(this);
+			};
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
