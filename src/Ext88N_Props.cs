@@ -272,15 +272,13 @@ namespace SolriRo
 		/// </summary>
 		public override void SaveToModule()
 		{
-			// Taken before anything is sent: the station's answer to "C:S88 CB .." brings back its
-			// old report settings into the model.
-			string report = CommandStation.Instance.CommandSet + "C:S88 RO " + (CommandStation.Instance.ext88.S88ReportAfterPowerOn ? '1' : '0') +
-				" RD " + (CommandStation.Instance.ext88.S88ReportDelay / 10).ToString();
 			CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "Y:S " + CommandStation.Instance.SerialNumber + " " + CommandStation.Instance.SerialSuffix, "[DEM]");
 			CommandStation.Delay(100);
 			CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "C:S88 " + "CB " + CommandStation.Instance.ext88.S88FirstContact.ToString() + " CC " + CommandStation.Instance.ext88.S88ContactCount.ToString(), "[DEM]");
 			CommandStation.Delay(100);
-			CommandStation.Instance.WriteCOMPort(report, "[DEM]");
+			CommandStation.Instance.WriteCOMPort(
+				CommandStation.Instance.CommandSet + "C:S88 RO " + (CommandStation.Instance.ext88.S88ReportAfterPowerOn ? '1' : '0') +
+				" RD " + (CommandStation.Instance.ext88.S88ReportDelay / 10).ToString(), "[DEM]");
 			CommandStation.Delay(100);
 			inputProps_Panel.SaveToModule();
 			s88FirstContact_ValueChanged = false;

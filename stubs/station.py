@@ -172,7 +172,7 @@ class Station:
                 return None
             s["s88"].update(pairs)
             self.changed(self.s88line())
-            return [self.s88line()]
+            return []
         if l == "Q:C:IN": return [self.inline(i) for i in range(128)]
         if M(r"C:IN\s+(\d+)((?:\s+(?:A|ON|OFF|INV|SW)\s+\d+)*)"):
             i = int(m[1])
