@@ -70,7 +70,7 @@ namespace SolriRo
 		public int Track_Current { get; private set; }
 		public int LNET_Current { get; private set; }
 		public int Prog_Current { get; private set; }
-		public OnOff Power { get; private set; }
+		public OnOff Power { get; private set; } = OnOff.Off;
 
 		private SerialPort port;
 		private Thread reader;
@@ -102,9 +102,12 @@ namespace SolriRo
 			}
 		}
 
+		/// <summary>Logs a line; from another thread it goes to the main window's thread without waiting for it.</summary>
 		public void Log(string log)
 		{
-			if (Logging != null)
+			if (SolriRo != null && SolriRo.InvokeRequired)
+				Dispatch(() => { if (Logging != null) Logging(log); });
+			else if (Logging != null)
 				Logging(log);
 		}
 

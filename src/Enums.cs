@@ -1,7 +1,7 @@
 namespace SolriRo
 {
-	/// <summary>State of a power, emergency, output or contact report.</summary>
-	public enum OnOff { Off, On }
+	/// <summary>State of a power, emergency, output or contact report (On is 0: a turnout's active output and a block entry test for 0).</summary>
+	public enum OnOff { On, Off }
 
 	/// <summary>Position of a turnout.</summary>
 	public enum ThrownClosed { Closed, Thrown }
