@@ -70,7 +70,7 @@ namespace SolriRo
 		public int Track_Current { get; private set; }
 		public int LNET_Current { get; private set; }
 		public int Prog_Current { get; private set; }
-		public OnOff Power { get; private set; }
+		public OnOff Power { get; private set; } = OnOff.Off;
 
 		private SerialPort port;
 		private Thread reader;
@@ -102,9 +102,12 @@ namespace SolriRo
 			}
 		}
 
+		/// <summary>Logs a line; from another thread it goes to the main window's thread without waiting for it.</summary>
 		public void Log(string log)
 		{
-			if (Logging != null)
+			if (SolriRo != null && SolriRo.InvokeRequired)
+				Dispatch(() => { if (Logging != null) Logging(log); });
+			else if (Logging != null)
 				Logging(log);
 		}
 
@@ -300,6 +303,22 @@ namespace SolriRo
 				if (ModuleConfigRead != null)
 					ModuleConfigRead();
 			}
+			else if ((m = Regex.Match(body, @"^C:IN\s+(\d+)((?:\s+(?:A|ON|OFF|INV|SW)\s+\d+)*)")).Success)
+			{
+				S16_Input input = s16.Inputs[int.Parse(m.Groups[1].Value)];
+				foreach (Match pair in Regex.Matches(m.Groups[2].Value, @"(A|ON|OFF|INV|SW)\s+(\d+)"))
+				{
+					int value = int.Parse(pair.Groups[2].Value);
+					switch (pair.Groups[1].Value)
+					{
+						case "A": input.Address = value; break;
+						case "ON": input.OnDelay = value; break;
+						case "OFF": input.OffDelay = value; break;
+						case "INV": input.Invert = value == 1; break;
+						default: input.SendWhat = value; break;
+					}
+				}
+			}
 			else if ((m = Regex.Match(body, @"^A:\s*(\d+) S (\d+) D (\d+) F (\d+)")).Success)
 			{
 				int address = int.Parse(m.Groups[1].Value);
@@ -314,6 +333,22 @@ namespace SolriRo
 					functions[f] = ((mask >> f) & 1) != 0;
 				if (!System.Linq.Enumerable.SequenceEqual(functions, loco.Functions))
 					loco.Functions = functions;
+			}
+			else if ((m = Regex.Match(body, @"^C:DCC AS (\d+):([0-3])")).Success)
+			{
+				int address = int.Parse(m.Groups[1].Value);
+				cmd.AddressSteps.RemoveAll(s => s.Address == address);
+				cmd.AddressSteps.Add(new AddressStep() { Address = address, Steps = new[] { "Auto steps", "14 steps", "28 steps", "128 steps" }[int.Parse(m.Groups[2].Value)] });
+			}
+			else if ((m = Regex.Match(body, @"^C:CMD SLOT (\d+) S (\d+) D (\d+) F (\d+)")).Success)
+			{
+				LocoSlot slot = new LocoSlot() { Address = int.Parse(m.Groups[1].Value), Speed = int.Parse(m.Groups[2].Value) };
+				slot.Direction = m.Groups[3].Value == "0" ? Direction.Forward : Direction.Reverse;
+				ulong mask = ulong.Parse(m.Groups[4].Value);
+				for (int f = 0; f < slot.Functions.Length; f++)
+					slot.Functions[f] = ((mask >> f) & 1) != 0;
+				cmd.ActualSlots.RemoveAll(s => s.Address == slot.Address);
+				cmd.ActualSlots.Add(slot);
 			}
 		}
 	}

@@ -362,6 +362,9 @@ namespace SolriRo
 
 		private void ext88_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
+			// The bound controls and the monitor grid read the model again: Mono's bindings do not
+			// follow a model's PropertyChanged.
+			ext88BindingSource.ResetBindings(false);
 			// Only changes to contact counts or first contacts on any of the three buses matter
 			// here; other property names are ignored.
 			if (e.PropertyName.Equals("S88Contacts") || e.PropertyName.Equals("R_BusContactCount")
@@ -1229,8 +1232,9 @@ namespace SolriRo
 			// 
 			// S88ContactsBindingSource
 			// 
-			this.S88ContactsBindingSource.DataMember = "S88Contacts";
+			// DataSource before DataMember: Mono drops a DataMember set before the DataSource.
 			this.S88ContactsBindingSource.DataSource = this.ext88BindingSource;
+			this.S88ContactsBindingSource.DataMember = "S88Contacts";
 			// 
 			// tabPage_Ext88
 			// 
@@ -1311,8 +1315,9 @@ namespace SolriRo
 			// 
 			// ext88ModulesBindingSource1
 			// 
-			this.ext88ModulesBindingSource1.DataMember = "ext88Modules";
+			// DataSource before DataMember: Mono drops a DataMember set before the DataSource.
 			this.ext88ModulesBindingSource1.DataSource = this.ext88BindingSource;
+			this.ext88ModulesBindingSource1.DataMember = "ext88Modules";
 			// 
 			// S88ControlCount
 			// 

@@ -38,8 +38,22 @@ namespace SolriRo
 			Power_Panel.ImageIndex = 0;
 			CommandStation.Instance.PowerChanged += Instance_PowerChanged;
 
+			USB_Label.ClickForm = Keep(new USB_Props());
 			Logging_Label.ClickForm = Keep(new Logging_Props());
 			Script_Label.ClickForm = Keep(new Script_Props());
+			Feedback_Label.ClickForm = Keep(new Ext88N_Props());
+			Switchboard_Label.Click += (s, e) =>
+			{
+				Switchboard_Props board = new Switchboard_Props();
+				Control_Props.switchboards.Add(board);
+				board.Show();
+			};
+			Drive_Label.Click += (s, e) =>
+			{
+				Drive_Props driver = new Drive_Props();
+				Control_Props.drivers.Add(driver);
+				driver.Show(this);
+			};
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>

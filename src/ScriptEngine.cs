@@ -169,7 +169,7 @@ public class ScriptEngine
         {
         if (address != 0)
             {
-            EnqueueEvent(new OnEvent() { name = state == OnOff.On ? "BLOCKENTER" : "BLOCKLEAVE", args = feedback.ToString(), parms = address.ToString() });
+            EnqueueEvent(new OnEvent() { name = state == 0 ? "BLOCKENTER" : "BLOCKLEAVE", args = feedback.ToString(), parms = address.ToString() });
             }
         else
             EnqueueEvent(new OnEvent() { name = "FEEDBACK", args = feedback.ToString(), parms = state.ToString() });
@@ -193,13 +193,12 @@ public class ScriptEngine
         lock (echoEvent)
             {
             echoMessage = message;
-            Monitor.Exit(echoEvent);
             if (!CommandStation.Instance.WriteCOMPort(message, "[DEM]") && !CommandStation.Instance.IsDemo)
                 {
-                Monitor.Enter(echoEvent);
                 echoMessage = null;
                 throw new USBError("Cannot write to " + CommandStation.Instance.ConnectVia.ToString());
                 }
+            Monitor.Exit(echoEvent);
             bool echoed = (doNotWait || noWait || CommandStation.Instance.IsDemo) || echoEvent.WaitOne(2000, true);
             Monitor.Enter(echoEvent);
             echoMessage = null;

@@ -25,14 +25,7 @@ namespace SolriRo.Tests
 		{
 			Module_Main main = CommandStation.Instance.SolriRo ?? Main();
 			var log = new List<string>();
-			// Kept like the log window keeps them: lines from other threads are added on the window's thread.
-			CommandStation.LogHandler logged = l =>
-			{
-				if (main.InvokeRequired)
-					main.Invoke(new MethodInvoker(() => { lock (log) log.Add(l); }));
-				else
-					lock (log) log.Add(l);
-			};
+			CommandStation.LogHandler logged = l => { lock (log) log.Add(l); };
 			CommandStation.Instance.Logging += logged;
 			try
 			{
@@ -136,39 +129,31 @@ namespace SolriRo.Tests
 			Assert.False(CommandStation.Instance.NoPrevCheck);
 		}
 
-		class ImportProbe : PropertyForm
-		{
-			public int FirstContact = -1;
-			public override void SaveToModuleForImport()
-			{
-				FirstContact = CommandStation.Instance.ext88.S88FirstContact;
-			}
-		}
-
 		[Fact]
-		public void ImportCopiesTheFileIntoTheModelsAndSendsThePages()
+		public void ImportSendsASettingsFileToTheStation()
 		{
 			Module_Main window = Main();
 			string backup = Path.GetTempFileName(), file = Path.GetTempFileName();
 			CommandStation cs = CommandStation.Instance;
 			using (Stream stream = File.Create(backup))
 				new XmlSerializer(typeof(Module_Main.Settings)).Serialize(stream, new Module_Main.Settings { ext88 = cs.ext88, xnet = cs.xnet, rsbus = cs.rsbus, s16 = cs.s16, cmd = cs.cmd });
-			File.WriteAllText(file, "<Settings><ext88><S88FirstContact>32</S88FirstContact><S88ContactCount>48</S88ContactCount></ext88>" +
+			File.WriteAllText(file, "<Settings><ext88><S88FirstContact>32</S88FirstContact><S88ContactCount>48</S88ContactCount>" +
+				"<S88ReportAfterPowerOn>true</S88ReportAfterPowerOn><S88ReportDelay>700</S88ReportDelay></ext88>" +
 				"<cmd><PowerOnAtStartup>true</PowerOnAtStartup></cmd></Settings>");
-			IndicatorLabel label = TestSetup.Field<IndicatorLabel>(window, "Feedback_Label");
-			ImportProbe probe = new ImportProbe();
-			label.ClickForm = probe;
 			try
 			{
-				List<string> log = Script("VAR r", "$r = $IMPORT(true) " + file, "LOG $r", "$r = $IMPORT(true) " + file + ".missing", "LOG $r");
-				Assert.Equal(new[] { "True", "False", "Script terminated" }, log);
-				Assert.Equal(32, probe.FirstContact);
-				Assert.Equal(48m, cs.ext88.S88ContactCount);
-				Assert.True(cs.cmd.PowerOnAtStartup);
+				using (Station station = new Station())
+				{
+					List<string> log = Run(new[] { "VAR r", "$r = $IMPORT(true) " + file, "LOG $r", "$r = $IMPORT(true) " + file + ".missing", "LOG $r" });
+					Assert.Equal(new[] { "True", "False", "Script terminated" }, Drs(log));
+					Assert.Contains(log, l => l.StartsWith("[ERR] Cannot import " + file + ".missing"));
+					Assert.True(cs.cmd.PowerOnAtStartup);
+					Assert.True(Station.Until(() => station.State.Contains("\"CB\": 32") && station.State.Contains("\"CC\": 48") &&
+						station.State.Contains("\"RO\": 1") && station.State.Contains("\"RD\": 70")), station.State);
+				}
 			}
 			finally
 			{
-				label.ClickForm = null;
 				Assert.True(window.ImportSettings(true, backup));
 			}
 			Assert.False(cs.cmd.PowerOnAtStartup);
