@@ -40,7 +40,6 @@ namespace SolriRo
 
 			USB_Label.ClickForm = Keep(new USB_Props());
 			Logging_Label.ClickForm = Keep(new Logging_Props());
-			Script_Label.ClickForm = Keep(new Script_Props());
 			Feedback_Label.ClickForm = Keep(new Ext88N_Props());
 			Switchboard_Label.Click += (s, e) =>
 			{
@@ -54,6 +53,13 @@ namespace SolriRo
 				Control_Props.drivers.Add(driver);
 				driver.Show(this);
 			};
+		}
+
+		/// <summary>The script page comes when the window exists, so a script that starts by itself can run on it.</summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			Script_Label.ClickForm = Keep(new Script_Props());
 		}
 
 		/// <summary>Reads a settings file and sends it to the station; true when it was imported.</summary>
