@@ -213,7 +213,7 @@ namespace SolriRo.Tests
 						Assert.True(Station.Until(() => Drs(running).Contains("waiting")));
 						station.Act("flip 3");
 						Assert.True(Station.Until(() => Drs(running).Any(l => l.StartsWith("power="))));
-						CommandStation.Instance.Connect(Path.Combine(Path.GetTempPath(), "solriro-test-app"));
+						CommandStation.Instance.Connect(station.AppPort);
 					});
 				}
 				finally

@@ -12,11 +12,13 @@ namespace SolriRo.Tests
 		static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs"));
 		readonly Process socat, station;
 		public readonly string StateFile = Path.GetTempFileName();
+		/// <summary>The program's end of the cable.</summary>
+		public readonly string AppPort;
 
 		public Station()
 		{
 			string name = Path.Combine(Path.GetTempPath(), "solriro-test-" + Process.GetCurrentProcess().Id);
-			string app = name + "-app", dev = name + "-st";
+			string app = AppPort = name + "-app", dev = name + "-st";
 			File.Delete(app);
 			File.Delete(dev);
 			socat = Start("socat", "pty,link=" + app + ",raw,echo=0 pty,link=" + dev + ",raw,echo=0");
