@@ -150,7 +150,7 @@ namespace SolriRo
 
 		private void CommandStation_SettingsChanged()
 		{
-			if (Visible && ContainsFocus && !Loading)
+			if (HasApplyButton && Visible && ContainsFocus && !Loading)
 				IsDirty = true;
 		}
 
