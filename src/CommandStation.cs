@@ -327,10 +327,7 @@ namespace SolriRo
 					Locos[address] = loco = new Loco() { Address = address };
 				loco.Speed = int.Parse(m.Groups[2].Value);
 				loco.Direction = m.Groups[3].Value == "0" ? Direction.Forward : Direction.Reverse;
-				ulong mask = ulong.Parse(m.Groups[4].Value);
-				bool[] functions = new bool[loco.Functions.Length];
-				for (int f = 0; f < functions.Length; f++)
-					functions[f] = ((mask >> f) & 1) != 0;
+				bool[] functions = Functions(m.Groups[4].Value, loco.Functions.Length);
 				if (!System.Linq.Enumerable.SequenceEqual(functions, loco.Functions))
 					loco.Functions = functions;
 			}
@@ -344,12 +341,20 @@ namespace SolriRo
 			{
 				LocoSlot slot = new LocoSlot() { Address = int.Parse(m.Groups[1].Value), Speed = int.Parse(m.Groups[2].Value) };
 				slot.Direction = m.Groups[3].Value == "0" ? Direction.Forward : Direction.Reverse;
-				ulong mask = ulong.Parse(m.Groups[4].Value);
-				for (int f = 0; f < slot.Functions.Length; f++)
-					slot.Functions[f] = ((mask >> f) & 1) != 0;
+				slot.Functions = Functions(m.Groups[4].Value, slot.Functions.Length);
 				cmd.ActualSlots.RemoveAll(s => s.Address == slot.Address);
 				cmd.ActualSlots.Add(slot);
 			}
+		}
+
+		/// <summary>The functions of a decimal mask as the station reports it: bit k is Fk.</summary>
+		private static bool[] Functions(string mask, int count)
+		{
+			ulong bits = ulong.Parse(mask);
+			bool[] functions = new bool[count];
+			for (int f = 0; f < count; f++)
+				functions[f] = ((bits >> f) & 1) != 0;
+			return functions;
 		}
 	}
 }
