@@ -75,7 +75,8 @@ namespace SolriRo
 		private SerialPort port;
 		private Thread reader;
 		private string device;
-		private readonly Dictionary<string, string> previous = new Dictionary<string, string>();
+		/// <summary>The last report, so that one which repeats the report just before it is dropped.</summary>
+		private string previous;
 
 		private CommandStation()
 		{
@@ -144,7 +145,7 @@ namespace SolriRo
 			port = sp;
 			ConnectVia = portName;
 			device = Program.SolriRo + "-" + portName;
-			previous.Clear();
+			previous = null;
 			reader = new Thread(ReadLines) { IsBackground = true, Name = "station reader" };
 			reader.Start(sp);
 			Log("[USB] connected to " + portName);
@@ -225,12 +226,11 @@ namespace SolriRo
 			}
 		}
 
-		/// <summary>True when the report differs from the last one of its key, or repeated reports count.</summary>
+		/// <summary>True when the report differs from the one just before it, or repeated reports count.</summary>
 		private bool Changed(string key, string value)
 		{
-			string last;
-			bool changed = NoPrevCheck || !previous.TryGetValue(key, out last) || last != value;
-			previous[key] = value;
+			bool changed = NoPrevCheck || previous != key + " " + value;
+			previous = key + " " + value;
 			return changed;
 		}
 
