@@ -107,14 +107,7 @@ namespace SolriRo
 		/// <summary>Hides a page instead of closing it, so its label can show it again.</summary>
 		private static PropertyForm Keep(PropertyForm page)
 		{
-			page.FormClosing += (s, e) =>
-			{
-				if (!e.Cancel && e.CloseReason == CloseReason.UserClosing)
-				{
-					e.Cancel = true;
-					page.Hide();
-				}
-			};
+			page.HideOnClose = true;
 			return page;
 		}
 

@@ -44,6 +44,10 @@ namespace SolriRo
 		[DefaultValue(false)]
 		public bool PropertyModal { get; set; }
 
+		/// <summary>True for a page the main window keeps: closing it hides it, and it goes on working.</summary>
+		[DefaultValue(false)]
+		public bool HideOnClose { get; set; }
+
 		/// <summary>True when the page loads its values from the station as it opens.</summary>
 		[DefaultValue(true)]
 		public bool PropertyLoading { get; set; } = true;
@@ -140,6 +144,19 @@ namespace SolriRo
 			if (e.CloseReason == CloseReason.UserClosing && !CanClose())
 				e.Cancel = true;
 			base.OnFormClosing(e);
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			// A kept page is hidden before any of its closing code runs.
+			const int WM_CLOSE = 0x0010;
+			if (m.Msg == WM_CLOSE && HideOnClose)
+			{
+				if (CanClose())
+					Hide();
+				return;
+			}
+			base.WndProc(ref m);
 		}
 
 		protected override void OnClosed(EventArgs e)

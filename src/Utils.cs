@@ -52,7 +52,10 @@ namespace SolriRo
 			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, document);
 			try
 			{
-				Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+					Process.Start("xdg-open", "\"" + path + "\"");
+				else
+					Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
 			}
 			catch (Exception ex)
 			{
