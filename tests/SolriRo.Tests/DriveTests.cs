@@ -24,9 +24,7 @@ namespace SolriRo.Tests
 		/// <summary>Runs a test with the main window up, so the station's reports come on this thread.</summary>
 		static void WithMainWindow(Action<Module_Main> test)
 		{
-			TestSetup.Registry();
-			Module_Main main = new Module_Main();
-			main.Show();
+			Module_Main main = TestSetup.Main();
 			try
 			{
 				test(main);
@@ -35,8 +33,6 @@ namespace SolriRo.Tests
 			{
 				foreach (Drive_Props driver in Control_Props.drivers.ToArray())
 					driver.Close();
-				main.Close();
-				CommandStation.Instance.SolriRo = null;
 				CommandStation.Instance.Locos.Clear();
 				CommandStation.Instance.cmd.AddressSteps.Clear();
 				CommandStation.Instance.cmd.ActualSlots.Clear();

@@ -8,16 +8,12 @@ namespace SolriRo.Tests
 		/// <summary>The feedback page as the main window opens it; the main window's handle makes the station's lines arrive on this thread.</summary>
 		static Ext88N_Props OpenFromMain()
 		{
-			TestSetup.Registry();
-			Module_Main main = new Module_Main();
-			System.IntPtr handle = main.Handle;
-			return (Ext88N_Props)TestSetup.Field<IndicatorLabel>(main, "Feedback_Label").ClickForm;
+			return TestSetup.Page<Ext88N_Props>("Feedback_Label");
 		}
 
 		static void Reset(Ext88N_Props page)
 		{
 			page.Hide();
-			CommandStation.Instance.SolriRo = null;
 			CommandStation.Instance.ext88.S88ContactCount = 0;
 			CommandStation.Instance.ext88.S88ReportDelay = 500;
 			CommandStation.Instance.s16.Inputs[2].SendWhat = 1;
@@ -26,8 +22,7 @@ namespace SolriRo.Tests
 		[Fact]
 		public void ModuleCountsFollowTheContactCount()
 		{
-			TestSetup.Registry();
-			Ext88N_Props page = new Ext88N_Props();
+			Ext88N_Props page = OpenFromMain();
 			NumericUpDown contacts = TestSetup.Field<NumericUpDown>(page, "S88ContactCount");
 			NumericUpDown sixteen = TestSetup.Field<NumericUpDown>(page, "SixteenModuleCount");
 			NumericUpDown eight = TestSetup.Field<NumericUpDown>(page, "EightModuleCount");
@@ -77,8 +72,10 @@ namespace SolriRo.Tests
 					Assert.True(Station.Until(() => CommandStation.Instance.SerialNumber == "10001"));
 					CommandStation.Instance.s16.Inputs[7].OnDelay = 33;
 
-					// Opening the page loads the station's settings and inputs.
+					// Opening the page loads the station's settings and inputs (asked again here: the kept page may have opened before).
 					page.Show();
+					page.LoadFromModule();
+					CommandStation.Instance.WriteCOMPort("Q:C:IN", "[DEM]");
 					Assert.True(Station.Until(() => contacts.Value == 16 && CommandStation.Instance.s16.Inputs[7].OnDelay == 10));
 					Assert.Equal(1, TestSetup.Field<NumericUpDown>(page, "SixteenModuleCount").Value);
 

@@ -11,19 +11,10 @@ namespace SolriRo.Tests
 {
 	public class ScriptTests
 	{
-		/// <summary>A main window on the test's thread, shown: the engine and the dialogs invoke on it.</summary>
-		static Module_Main Main()
-		{
-			TestSetup.Registry();
-			Module_Main main = new Module_Main();
-			main.Show();
-			return main;
-		}
-
 		/// <summary>Runs a script to its end, keeping the window's messages flowing; returns the lines it logged.</summary>
 		static List<string> Run(string[] lines, Action beforeRun = null, Action<List<string>> whileRunning = null)
 		{
-			Module_Main main = CommandStation.Instance.SolriRo ?? Main();
+			TestSetup.Main();
 			var log = new List<string>();
 			CommandStation.LogHandler logged = l => { lock (log) log.Add(l); };
 			CommandStation.Instance.Logging += logged;
@@ -40,7 +31,6 @@ namespace SolriRo.Tests
 			finally
 			{
 				CommandStation.Instance.Logging -= logged;
-				CommandStation.Instance.SolriRo = null;
 			}
 			return log;
 		}
@@ -132,7 +122,7 @@ namespace SolriRo.Tests
 		[Fact]
 		public void ImportSendsASettingsFileToTheStation()
 		{
-			Module_Main window = Main();
+			Module_Main window = TestSetup.Main();
 			string backup = Path.GetTempFileName(), file = Path.GetTempFileName();
 			CommandStation cs = CommandStation.Instance;
 			using (Stream stream = File.Create(backup))
@@ -162,22 +152,17 @@ namespace SolriRo.Tests
 		[Fact]
 		public void ScriptDrivesTheStandInStation()
 		{
-			bool answering = true;
-			// The dialog runs modally on the window's thread; the user's answer comes from another thread.
-			System.Threading.Thread user = new System.Threading.Thread(() =>
+			// The dialog runs modally on the window's thread; the user's answer comes on that thread too.
+			Timer user = new Timer { Interval = 50 };
+			user.Tick += (s, e) =>
 			{
-				while (answering)
+				Form input = typeof(InputForm).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) as Form;
+				if (input != null && input.Visible)
 				{
-					Form input = typeof(InputForm).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) as Form;
-					if (input != null && input.Visible)
-						input.Invoke(new MethodInvoker(() =>
-						{
-							TestSetup.Field<TextBox>(input, "InputBox").Text = "17";
-							TestSetup.Field<Button>(input, "OkButton").PerformClick();
-						}));
-					System.Threading.Thread.Sleep(50);
+					TestSetup.Field<TextBox>(input, "InputBox").Text = "17";
+					TestSetup.Field<Button>(input, "OkButton").PerformClick();
 				}
-			}) { IsBackground = true };
+			};
 			using (Station station = new Station())
 			{
 				List<string> log = null;
@@ -218,7 +203,7 @@ namespace SolriRo.Tests
 				}
 				finally
 				{
-					answering = false;
+					user.Dispose();
 				}
 				Assert.Equal(new[] { "waiting", "power=ON turnout=// cv=7 answer=17", "USBDISCONNECT:IB 3", "USBCONNECT:IB 3", "Script terminated" }, Drs(log));
 				string state = station.State;

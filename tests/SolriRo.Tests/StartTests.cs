@@ -10,30 +10,32 @@ namespace SolriRo.Tests
 		[Fact]
 		public void MainWindowIsTheHubsWindowAndShowsThePower()
 		{
-			TestSetup.Registry();
-			Module_Main main = new Module_Main();
+			Module_Main main = TestSetup.Main();
 			Assert.Same(main, CommandStation.Instance.SolriRo);
 
 			CommandStation.Instance.Receive("[CS0] P:OFF");
 			CommandStation.Instance.Receive("[CS0] P:ON");
 			Assert.True(TestSetup.Field<OnOffPanel>(main, "Power_Panel").On);
 			Assert.Equal("Power ON", TestSetup.Field<Label>(main, "Power_Label").Text);
-			CommandStation.Instance.SolriRo = null;
 		}
 
 		[Fact]
 		public void LoggedLineReachesTheLogWindowAndItsFile()
 		{
-			TestSetup.Registry();
 			string file = Path.GetTempFileName();
-			Logging_Props log = new Logging_Props();
+			Logging_Props log = TestSetup.Page<Logging_Props>("Logging_Label");
+			log.Show();
 			TestSetup.Field<TextBox>(log, "FileName").Text = file;
 			TestSetup.Field<CheckBox>(log, "LogToFile").Checked = true;
+			// closing the kept window hides it; it goes on logging to its file
+			log.Close();
+			Assert.False(log.Visible);
 
 			Assert.False(CommandStation.Instance.WriteCOMPort("Q:P", "[DEM]"));
 			TestSetup.Field<ToolStripMenuItem>(log, "Freeze").Checked = true;
 			CommandStation.Instance.Log("frozen line");
 			TestSetup.Field<CheckBox>(log, "LogToFile").Checked = false;
+			TestSetup.Field<ToolStripMenuItem>(log, "Freeze").Checked = false;
 
 			ListBox list = TestSetup.Field<ListBox>(log, "logListBox");
 			Assert.Contains("[DEM] Q:P", list.Items.Cast<string>());

@@ -25,7 +25,9 @@ namespace SolriRo.Tests
 			Until(() => File.Exists(app) && File.Exists(dev));
 			station = Start("python3", Path.Combine(Stubs, "station.py") + " " + dev + " --state " + StateFile);
 			Until(() => new FileInfo(StateFile).Length > 0);
+			TestSetup.Main();
 			CommandStation.Instance.Connect(app);
+			Application.DoEvents();
 		}
 
 		static Process Start(string file, string args)

@@ -42,10 +42,9 @@ namespace SolriRo.Tests
 		[Fact]
 		public void ConnectionPageUpdatesFirmwareAndResetsTheStation()
 		{
-			TestSetup.Registry();
 			string firmware = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(firmware, "VERSION 2.5 and some more bytes than one data line of thirty-two holds");
-			USB_Props page = new USB_Props();
+			USB_Props page = TestSetup.Page<USB_Props>("USB_Label");
 			TestSetup.Field<System.Windows.Forms.TextBox>(page, "Firmware_Box").Text = firmware;
 			using (Station station = new Station())
 			{

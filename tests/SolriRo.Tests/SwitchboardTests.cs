@@ -33,55 +33,55 @@ namespace SolriRo.Tests
 			TestSetup.Registry();
 			Program.ModuleKey.SetValue("Switch/Address", "17");
 			Program.ModuleKey.DeleteValue("Control/SwitchConfigs/17", false);
-			Module_Main main = new Module_Main();
-			main.Show();
-			try
+			Module_Main main = TestSetup.Main();
+			using (Station station = new Station())
 			{
-				using (Station station = new Station())
-				{
-					Label label = TestSetup.Field<Label>(main, "Switchboard_Label");
-					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(label, new object[] { EventArgs.Empty });
-					Switchboard_Props board = Control_Props.switchboards.Last();
-					Assert.True(board.Visible);
-					Assert.Equal("IB 3-Switch turnouts 17-32", board.Text);
-					TurnoutButtons first = Button(board, 0), fifth = Button(board, 4);
-					Assert.Equal(16m, first.Turnout);
+				// a board opened after a turnout was reported shows it as reported
+				bool reported = false;
+				CommandStation.TurnoutEventHandler seen = (s, n, state, output) => reported |= n == 21;
+				CommandStation.Instance.TurnoutChanged += seen;
+				station.Act("turnout 21 /");
+				Assert.True(Station.Until(() => reported));
+				CommandStation.Instance.TurnoutChanged -= seen;
 
-					// a press sends "T: 16 /*" then "T: 16 //", a station-side throw moves the button
-					Press(first, "Throw_Button");
-					Assert.True(Station.Until(() => station.State.Contains("\"16\": \"//\"")));
-					Press(first, "Close_Button");
-					Assert.True(Station.Until(() => station.State.Contains("\"16\": \"||\"")));
-					station.Act("turnout 20 /");
-					Assert.True(Station.Until(() => fifth.State == ThrownClosed.Thrown));
+				Label label = TestSetup.Field<Label>(main, "Switchboard_Label");
+				typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(label, new object[] { EventArgs.Empty });
+				Switchboard_Props board = Control_Props.switchboards.Last();
+				Assert.True(board.Visible);
+				Assert.Equal("IB 3-Switch turnouts 17-32", board.Text);
+				TurnoutButtons first = Button(board, 0), fifth = Button(board, 4);
+				Assert.Equal(16m, first.Turnout);
+				Assert.True(Station.Until(() => Button(board, 5).State == ThrownClosed.Thrown));
 
-					// the aspect picker sends the aspect; the station's "T:20 A 2" turns the button to its number
-					TestSetup.Call(fifth, "AspectPicker_ItemClicked", fifth, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Tag = Aspect(2, "") }));
-					Assert.True(Station.Until(() => fifth.Mode == Modes.AspectNumber));
-					Assert.Contains("\"20\": 2", station.State);
+				// a press sends "T: 16 /*" then "T: 16 //", a station-side throw moves the button
+				Press(first, "Throw_Button");
+				Assert.True(Station.Until(() => station.State.Contains("\"16\": \"//\"")));
+				Press(first, "Close_Button");
+				Assert.True(Station.Until(() => station.State.Contains("\"16\": \"||\"")));
+				station.Act("turnout 20 /");
+				Assert.True(Station.Until(() => fifth.State == ThrownClosed.Thrown));
 
-					// GO powers the track; STOP first stops the locos (E:ON), then, while GO blinks, switches power off
-					Switchboard_Panel panel = TestSetup.Field<Switchboard_Panel>(board, "turnout_Panel");
-					RadioButton go = TestSetup.Field<RadioButton>(panel, "GO_Button"), stop = TestSetup.Field<RadioButton>(panel, "Stop_Button");
-					go.Checked = true;
-					TestSetup.Call(panel, "GO_Button_Click", go, EventArgs.Empty);
-					Assert.True(Station.Until(() => station.State.Contains("\"power\": true")));
-					stop.Checked = true;
-					TestSetup.Call(panel, "Stop_Button_Click", stop, EventArgs.Empty);
-					Assert.True(Station.Until(() => ((GO_RadioButton)go).Blinking));
-					Assert.True(go.Checked);
-					stop.Checked = true;
-					TestSetup.Call(panel, "Stop_Button_Click", stop, EventArgs.Empty);
-					Assert.True(Station.Until(() => stop.Checked && station.State.Contains("\"power\": false")));
+				// the aspect picker sends the aspect; the station's "T:20 A 2" turns the button to its number
+				TestSetup.Call(fifth, "AspectPicker_ItemClicked", fifth, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Tag = Aspect(2, "") }));
+				Assert.True(Station.Until(() => fifth.Mode == Modes.AspectNumber));
+				Assert.Contains("\"20\": 2", station.State);
 
-					board.Close();
-					Assert.DoesNotContain(board, Control_Props.switchboards);
-				}
-			}
-			finally
-			{
-				main.Dispose();
-				CommandStation.Instance.SolriRo = null;
+				// GO powers the track; STOP first stops the locos (E:ON), then, while GO blinks, switches power off
+				Switchboard_Panel panel = TestSetup.Field<Switchboard_Panel>(board, "turnout_Panel");
+				RadioButton go = TestSetup.Field<RadioButton>(panel, "GO_Button"), stop = TestSetup.Field<RadioButton>(panel, "Stop_Button");
+				go.Checked = true;
+				TestSetup.Call(panel, "GO_Button_Click", go, EventArgs.Empty);
+				Assert.True(Station.Until(() => station.State.Contains("\"power\": true")));
+				stop.Checked = true;
+				TestSetup.Call(panel, "Stop_Button_Click", stop, EventArgs.Empty);
+				Assert.True(Station.Until(() => ((GO_RadioButton)go).Blinking));
+				Assert.True(go.Checked);
+				stop.Checked = true;
+				TestSetup.Call(panel, "Stop_Button_Click", stop, EventArgs.Empty);
+				Assert.True(Station.Until(() => stop.Checked && station.State.Contains("\"power\": false")));
+
+				board.Close();
+				Assert.DoesNotContain(board, Control_Props.switchboards);
 			}
 		}
 

@@ -15,6 +15,26 @@ namespace SolriRo.Tests
 				Program.ModuleKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\SolriRo.Tests");
 		}
 
+		static Module_Main main;
+
+		/// <summary>The program's one main window, shown, shared by every test: its pages stay joined to the hub as in the program.</summary>
+		public static Module_Main Main()
+		{
+			Registry();
+			if (main == null)
+			{
+				main = new Module_Main();
+				main.Show();
+			}
+			return main;
+		}
+
+		/// <summary>A page the main window keeps, as its label opens it.</summary>
+		public static T Page<T>(string label) where T : PropertyForm
+		{
+			return (T)Field<IndicatorLabel>(Main(), label).ClickForm;
+		}
+
 		public static T Field<T>(object owner, string name)
 		{
 			for (System.Type t = owner.GetType(); t != null; t = t.BaseType)
