@@ -128,6 +128,16 @@ namespace SolriRo
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			CommandStation.Instance.Disconnect();
+			// The program ends: kept pages close for good, so their closing code runs (the log file is closed).
+			foreach (Control control in Controls)
+			{
+				IndicatorLabel label = control as IndicatorLabel;
+				if (label != null && label.ClickForm != null && label.ClickForm.HideOnClose)
+				{
+					label.ClickForm.HideOnClose = false;
+					label.ClickForm.Close(true);
+				}
+			}
 			base.OnFormClosed(e);
 		}
 

@@ -453,7 +453,8 @@ namespace SolriRo {
          Aspect_Number.Maximum = 255;
          Aspect_Number.Name = "Aspect_Number";
          Aspect_Number.ValueChanged += Aspect_Number_ValueChanged;
-         Aspect_Number.KeyUp += Aspect_Number_KeyUp;
+         // Return reaches the handler as a key press: Mono's NumericUpDown raises no KeyUp, and its value is current by then.
+         Aspect_Number.KeyPress += (s, e) => { if (e.KeyChar == '\r') Aspect_Number_KeyUp(s, new KeyEventArgs(Keys.Return)); };
          // Throw_Button
          resources.ApplyResources(Throw_Button, "Throw_Button");
          Throw_Button.Cursor = Cursors.Hand;
