@@ -4,6 +4,7 @@
  * click on the loco driver or the switchboard label opens a new one.
  */
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -85,12 +86,8 @@ namespace SolriRo
 			ReflectionExtensions.CopyFrom(CommandStation.Instance.rsbus, settings.rsbus);
 			ReflectionExtensions.CopyFrom(CommandStation.Instance.s16, settings.s16);
 			ReflectionExtensions.CopyFrom(CommandStation.Instance.cmd, settings.cmd);
-			foreach (Control control in Controls)
-			{
-				IndicatorLabel label = control as IndicatorLabel;
-				if (label != null && label.ClickForm != null)
-					label.ClickForm.SaveToModuleForImport();
-			}
+			foreach (PropertyForm page in Pages())
+				page.SaveToModuleForImport();
 			return true;
 		}
 
@@ -102,6 +99,17 @@ namespace SolriRo
 			public RSBus rsbus;
 			public S16 s16;
 			public CMD cmd;
+		}
+
+		/// <summary>The pages the labels open, which the main window keeps.</summary>
+		private IEnumerable<PropertyForm> Pages()
+		{
+			foreach (Control control in Controls)
+			{
+				IndicatorLabel label = control as IndicatorLabel;
+				if (label != null && label.ClickForm != null)
+					yield return label.ClickForm;
+			}
 		}
 
 		/// <summary>Hides a page instead of closing it, so its label can show it again.</summary>
@@ -129,14 +137,10 @@ namespace SolriRo
 		{
 			CommandStation.Instance.Disconnect();
 			// The program ends: kept pages close for good, so their closing code runs (the log file is closed).
-			foreach (Control control in Controls)
+			foreach (PropertyForm page in Pages())
 			{
-				IndicatorLabel label = control as IndicatorLabel;
-				if (label != null && label.ClickForm != null && label.ClickForm.HideOnClose)
-				{
-					label.ClickForm.HideOnClose = false;
-					label.ClickForm.Close(true);
-				}
+				page.HideOnClose = false;
+				page.Close(true);
 			}
 			base.OnFormClosed(e);
 		}
