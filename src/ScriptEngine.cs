@@ -781,7 +781,9 @@ public class ScriptEngine
 
     private string EvalMath(string expression)
         {
-        Match match = Regex.Match(expression, @"\s\*\s|\s\/\s|\s\:\s|\s\+\s|\s\-\s");
+        // The last '+' or '-', else the last '*', '/' or ':', splits the expression: left to right, '*' '/' ':' before '+' '-'
+        Match match = Regex.Match(expression, @"\s\+\s|\s\-\s", RegexOptions.RightToLeft);
+        if (!match.Success) match = Regex.Match(expression, @"\s\*\s|\s\/\s|\s\:\s", RegexOptions.RightToLeft);
         if (match.Success)
             {
             string eOperator = match.Value.Trim();
@@ -790,8 +792,8 @@ public class ScriptEngine
             operands[1] = expression.Substring(match.Index + match.Length);
 
             decimal op1, op2;
-            string o2 = EvalMath(operands[1]);
-            if (decimal.TryParse(operands[0], out op1) && decimal.TryParse(o2, out op2))
+            string o1 = EvalMath(operands[0]), o2 = EvalMath(operands[1]);
+            if (decimal.TryParse(o1, out op1) && decimal.TryParse(o2, out op2))
                 {
                 switch (eOperator)
                     {
@@ -812,7 +814,7 @@ public class ScriptEngine
                 }
             else
                 {
-                if(eOperator == "+") expression = operands[0] + o2;
+                if(eOperator == "+") expression = o1 + o2;
                 else CommandStation.Instance.Log("[DRS] L:ERROR: cannot apply '*', '/', ':' or '-' to strings");
                 }
             }
@@ -1036,10 +1038,10 @@ public class ScriptEngine
         string[] sParms = !string.IsNullOrEmpty(parms) ? parms.Split(new char[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[] { "", "" };
         int timeout = sParms.Length > 0 && !string.IsNullOrEmpty(sParms[0]) ? int.Parse(sParms[0]) : 30;
         string workDir = sParms.Length > 1 ? sParms[1] : string.Empty;
-        System.Diagnostics.Process exe = new System.Diagnostics.Process() { StartInfo = new System.Diagnostics.ProcessStartInfo(args) { WorkingDirectory = workDir, UseShellExecute = true } };
-        if (exe.Start())
-            if (exe.WaitForExit(timeout * 1000)) return (exe.ExitCode == 0 ? true.ToString() : false.ToString());
-            else exe.Kill();
+        using (System.Diagnostics.Process exe = new System.Diagnostics.Process() { StartInfo = new System.Diagnostics.ProcessStartInfo(args) { WorkingDirectory = workDir, UseShellExecute = true } })
+            if (exe.Start())
+                if (exe.WaitForExit(timeout * 1000)) return (exe.ExitCode == 0 ? true.ToString() : false.ToString());
+                else exe.Kill();
         return false.ToString();
         }
 
@@ -1101,7 +1103,7 @@ public class ScriptEngine
         {
         if (onHandlers.ContainsKey(onEvent.name))
             {
-            onEvents.Enqueue(onEvent);
+            lock (onEvents) onEvents.Enqueue(onEvent);
             if (paused) pauseEvent.Set();
             }
         }
@@ -1146,7 +1148,7 @@ public class ScriptEngine
         {
         if (IsRunning)
             {
-            pauseEvent.Reset();
+            pauseEvent.Set();
             paused = false;
             if (Resumed != null) Resumed();
             }
@@ -1154,9 +1156,10 @@ public class ScriptEngine
 
     public void Stop()
         {
-        if (IsRunning)
+        Thread thread = executerThread;
+        if (thread != null && thread.IsAlive)
             {
-            executerThread.Interrupt();
+            thread.Interrupt();
             stop = true;
             }
         }
@@ -1297,7 +1300,8 @@ public class ScriptEngine
                         // Possible handle event
                         if (onEvents.Count > 0)
                             {
-                            OnEvent onEvent = onEvents.Dequeue();
+                            OnEvent onEvent;
+                            lock (onEvents) onEvent = onEvents.Dequeue();
                             if (onHandlers.ContainsKey(onEvent.name))
                                 {
                                 onEvent.returnsp = returnstack.Count;

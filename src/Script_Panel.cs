@@ -74,9 +74,15 @@ namespace SolriRo
             {
                 if (String.IsNullOrEmpty(FileName.Text)) Program.ModuleKey.SetValue("Script/FileName", FileName.Text);
                 TextReader reader = new StreamReader(FileName.Text);
-                ScriptText.Text = reader.ReadToEnd();
-                reader.Close();
-                reader.Dispose();
+                try
+                {
+                    ScriptText.Text = reader.ReadToEnd();
+                }
+                finally
+                {
+                    reader.Close();
+                    reader.Dispose();
+                }
                 ScriptText.ReadOnly = false;
                 ScriptText.Modified = false;
                 SaveButton.Enabled = false;
@@ -153,9 +159,15 @@ namespace SolriRo
         void SaveFile(string fileName)
         {
             TextWriter writer = new StreamWriter(fileName);
-            writer.Write(ScriptText.Text);
-            writer.Close();
-            writer.Dispose();
+            try
+            {
+                writer.Write(ScriptText.Text);
+            }
+            finally
+            {
+                writer.Close();
+                writer.Dispose();
+            }
         }
 
         private void SaveButton_Click(object sender, EventArgs e)
@@ -257,9 +269,16 @@ namespace SolriRo
             {
                 if (SaveButton.Enabled && !String.IsNullOrEmpty(FileName.Text) && FileName.Text.EndsWith(".drs", StringComparison.OrdinalIgnoreCase))
                 {
-                    SaveFile(FileName.Text);
-                    ScriptText.Modified = false;
-                    SaveButton.Enabled = false;
+                    try
+                    {
+                        SaveFile(FileName.Text);
+                        ScriptText.Modified = false;
+                        SaveButton.Enabled = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.ToString());
+                    }
                     e.Handled = true;
                 }
             }
@@ -273,7 +292,7 @@ namespace SolriRo
             FontStyle lfstyle = FontStyle.Regular;
             if (fontParts.Length > 2 && !String.IsNullOrEmpty(fontParts[2]))
             {
-                string[] styleParts = fontParts[2].Split(new char[] { ' ', '\t', ',' });
+                string[] styleParts = fontParts[2].Split(new char[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string stylePart in styleParts)
                 {
                     FontStyle? pstyle = Enum.Parse(typeof(FontStyle), stylePart, true) as FontStyle?;
@@ -422,6 +441,7 @@ namespace SolriRo
             {
                 if (lines[i].StartsWith("FONT(") && lines[i].EndsWith(")"))
                 {
+                    labelFont.Dispose();
                     labelFont = ParseFont(lines[i].Substring(5, lines[i].Length - 6));
                 }
                 else

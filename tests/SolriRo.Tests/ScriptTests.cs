@@ -12,24 +12,25 @@ namespace SolriRo.Tests
 	public class ScriptTests
 	{
 		/// <summary>Runs a script to its end, keeping the window's messages flowing; returns the lines it logged.</summary>
-		static List<string> Run(string[] lines, Action beforeRun = null, Action<List<string>> whileRunning = null)
+		static List<string> Run(string[] lines, Action beforeRun = null, Action<ScriptEngine, List<string>> whileRunning = null)
 		{
 			TestSetup.Main();
 			var log = new List<string>();
 			CommandStation.LogHandler logged = l => { lock (log) log.Add(l); };
 			CommandStation.Instance.Logging += logged;
+			ScriptEngine engine = new ScriptEngine(lines);
 			try
 			{
-				ScriptEngine engine = new ScriptEngine(lines);
 				if (beforeRun != null)
 					beforeRun();
 				engine.Run();
 				if (whileRunning != null)
-					whileRunning(log);
+					whileRunning(engine, log);
 				Assert.True(Station.Until(() => { lock (log) return log.Contains("[DRS] L:Script terminated"); }), string.Join("\n", log));
 			}
 			finally
 			{
+				engine.Stop();
 				CommandStation.Instance.Logging -= logged;
 			}
 			return log;
@@ -56,14 +57,27 @@ namespace SolriRo.Tests
 				"$b = $a * 3",
 				"VAR s",
 				"ASSIGN(x + $a) s",
-				"LOG b=$b s=$s",
+				"VAR c",
+				"$c = 10 - 3 - 2 * 2 : 4",
+				"LOG b=$b s=$s c=$c",
 				"IF($b >= 6) LOG ge",
 				"IF($b != 6) LOG ne",
 				"IF(abc < abd) LOG less",
 				"IF(0) LOG zero",
 				"IF(text) LOG text",
 				"$s = $s - 1");
-			Assert.Equal(new[] { "b=6 s=x2", "ge", "less", "text", "ERROR: cannot apply '*', '/', ':' or '-' to strings", "Script terminated" }, log);
+			Assert.Equal(new[] { "b=6 s=x2 c=6", "ge", "less", "text", "ERROR: cannot apply '*', '/', ':' or '-' to strings", "Script terminated" }, log);
+		}
+
+		[Fact]
+		public void ResumeGoesOnAfterAPauseWithoutTimeout()
+		{
+			List<string> log = Drs(Run(new[] { "PAUSE", "LOG resumed" }, null, (engine, running) =>
+			{
+				Assert.True(Station.Until(() => TestSetup.Field<bool>(engine, "paused")));
+				engine.Resume();
+			}));
+			Assert.Equal(new[] { "resumed", "Script terminated" }, log);
 		}
 
 		[Fact]
@@ -193,7 +207,7 @@ namespace SolriRo.Tests
 						"RETURN",
 						"ON USBCONNECT",
 						"LOG $$EVENT:$$ARGS",
-						"STOP" }, null, running =>
+						"STOP" }, null, (engine, running) =>
 					{
 						Assert.True(Station.Until(() => Drs(running).Contains("waiting")));
 						station.Act("flip 3");
@@ -212,6 +226,59 @@ namespace SolriRo.Tests
 				Assert.Matches("\"SVC\": \\{\\s*\"3\": 7", state);
 				Assert.Matches("\"3\": 1", state);
 			}
+		}
+
+		static Script_Panel Panel()
+		{
+			return TestSetup.Field<Script_Panel>(TestSetup.Page<Script_Props>("Script_Label"), "script_Panel");
+		}
+
+		[Fact]
+		public void LabelFontTakesAListOfStyles()
+		{
+			using (System.Drawing.Font font = (System.Drawing.Font)TestSetup.Call(Panel(), "ParseFont", "Sans:10:Bold, Italic"))
+				Assert.Equal(System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic, font.Style);
+		}
+
+		[Fact]
+		public void CtrlSThatCannotSaveKeepsTheEditedScript()
+		{
+			Script_Panel panel = Panel();
+			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), file = Path.Combine(dir, "t.drs");
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(file, "LOG one");
+			TestSetup.Field<TextBox>(panel, "FileName").Text = file;
+			TextBox text = TestSetup.Field<TextBox>(panel, "ScriptText");
+			Assert.Equal("LOG one", text.Text);
+			// the user types a line; then the file's folder goes away
+			text.AppendText("\nLOG two");
+			text.Modified = true;
+			TestSetup.Call(panel, "ScriptText_TextChanged", text, EventArgs.Empty);
+			Assert.True(TestSetup.Field<Button>(panel, "SaveButton").Enabled);
+			Directory.Delete(dir, true);
+
+			bool told = false;
+			Timer user = new Timer { Interval = 50 };
+			user.Tick += (s, e) =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				{
+					told = true;
+					form.Close();
+				}
+			};
+			user.Start();
+			try
+			{
+				TestSetup.Call(panel, "ScriptText_KeyDown", text, new KeyEventArgs(Keys.Control | Keys.S));
+			}
+			finally
+			{
+				user.Dispose();
+			}
+			Assert.True(told);
+			Assert.True(text.Modified);
+			Assert.True(TestSetup.Field<Button>(panel, "SaveButton").Enabled);
 		}
 	}
 }
