@@ -26,7 +26,7 @@ namespace SolriRo
       InitializeComponent();
 
       openImageFileDialog.InitialDirectory =
-        Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + "/aspects";
+        Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + "/aspects";
 
     }
     //----------------------------------------------------------------------------
@@ -317,8 +317,14 @@ namespace SolriRo
 
           export.Decoder = Config.Decoder;
           export.Aspects = Config.Aspects;
-          serializer.Serialize(stream, export);
-          stream.Close();
+          try
+          {
+            serializer.Serialize(stream, export);
+          }
+          finally
+          {
+            stream.Close();
+          }
         }
         catch (Exception ex)
         {
@@ -340,9 +346,15 @@ namespace SolriRo
           XmlReaderSettings settings = new XmlReaderSettings();
           settings.DtdProcessing = DtdProcessing.Prohibit;
           settings.XmlResolver = null;
-          AspectsXML import = serializer.Deserialize(XmlReader.Create(stream, settings)) as AspectsXML;
-
-          stream.Close();
+          AspectsXML import;
+          try
+          {
+            import = serializer.Deserialize(XmlReader.Create(stream, settings)) as AspectsXML;
+          }
+          finally
+          {
+            stream.Close();
+          }
 
           Config.Decoder = import.Decoder;
           Config.Aspects = import.Aspects;

@@ -45,6 +45,10 @@ namespace SolriRo
         /// Each entry is a full copy of editImage taken before one fill or paint stroke.
         /// </summary>
         private Stack<Bitmap> undoStack = new Stack<Bitmap>();
+        /// <summary>
+        /// The eraser's cursor, made once when that tool is first chosen.
+        /// </summary>
+        private Cursor pencilCursor;
         #endregion
 
         #region set up Form
@@ -138,7 +142,7 @@ namespace SolriRo
             if (PanButton.Checked)
                 EditPictureBox.Cursor = Cursors.SizeAll;
             else if (PaintTransparentButton.Checked)
-                EditPictureBox.Cursor = new Cursor(new MemoryStream(ImageEditorResources.PENCIL));
+                EditPictureBox.Cursor = pencilCursor ?? (pencilCursor = new Cursor(new MemoryStream(ImageEditorResources.PENCIL)));
             else if (FloodfillButton.Checked)
                 EditPictureBox.Cursor = Cursors.Hand;
         }
@@ -152,8 +156,10 @@ namespace SolriRo
 
         private void UpdatePictureBox()
         {
+            Bitmap previous = displayImage;
             displayImage = new Bitmap(editImage, Zoom(editImage.Width), Zoom(editImage.Height));
             EditPictureBox.Image = displayImage;
+            previous.Dispose();
             EditPictureBox.Pan = panPos;
             EditPictureBox.Refresh();
             IsDirty = true;
@@ -299,7 +305,9 @@ namespace SolriRo
         private void UndoButton_Click(object sender, EventArgs e)
         {
             // Undoing past the first step keeps returning copies of the original.
+            Bitmap undone = editImage;
             editImage = undoStack.Count != 0 ? undoStack.Pop() : new Bitmap(orgImage);
+            undone.Dispose();
             PanImage(mouseDownPos);
             // Marks the form dirty even when this only restores the original.
             UpdatePictureBox();
@@ -315,6 +323,13 @@ namespace SolriRo
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            // editImage stays: GetNewImage may have handed it to the caller
+            if (disposing)
+            {
+                if (displayImage != null) displayImage.Dispose();
+                if (pencilCursor != null) pencilCursor.Dispose();
+                foreach (Bitmap step in undoStack) step.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -101,10 +101,16 @@ namespace SolriRo
 				{
 					FileStream file = File.Create(saveExportFileDialog.FileName);
 					StreamWriter w = new StreamWriter(file);
-					w.Write(Config);
-					w.Flush();
-					w.Close();
-					w.Dispose();
+					try
+					{
+						w.Write(Config);
+						w.Flush();
+					}
+					finally
+					{
+						w.Close();
+						w.Dispose();
+					}
 				}
 				catch (Exception ex)
 				{

@@ -159,7 +159,7 @@ namespace SolriRo {
          }
       }
 
-      private decimal _Aspect = -1;
+      private decimal _Aspect = 0;
       public decimal Aspect {
          get { return _Aspect; }
          set {
@@ -205,7 +205,7 @@ namespace SolriRo {
             if (_output != value) {
                _output = value;
                Close_Button.ImageIndex = Close_Button.Checked ? ((Int32)Output == 0 ? 4 : 1) : 0;
-               Throw_Button.ImageIndex = Throw_Button.Checked ? ((Int32)Output == 0 ? 5 : 3) : 2;
+               if (Throw_Button.ImageIndex != 6) Throw_Button.ImageIndex = Throw_Button.Checked ? ((Int32)Output == 0 ? 5 : 3) : 2;
             }
          }
       }
@@ -375,7 +375,7 @@ namespace SolriRo {
             foreach (AspectConfig aspectConfig in Aspects) {
                try {
                   if (!String.IsNullOrEmpty(aspectConfig.SteadyImage) || String.IsNullOrEmpty(aspectConfig.BlinkOffImage))
-                     AspectPicker.Items.Add(new ToolStripMenuItem { DisplayStyle = ToolStripItemDisplayStyle.Image, Image = !String.IsNullOrEmpty(aspectConfig.SteadyImage) ? LoadImage(aspectConfig.SteadyImage) : global::SolriRo.SolriRo_Properties.Resources.MissingAspect, Tag = aspectConfig, BackColor = aspectConfig.Aspect == Aspect ? Color.LightSkyBlue : BackColor });
+                     AspectPicker.Items.Add(new ToolStripMenuItem { DisplayStyle = ToolStripItemDisplayStyle.Image, Image = !String.IsNullOrEmpty(aspectConfig.SteadyImage) ? new Bitmap(aspectConfig.SteadyImage) : global::SolriRo.SolriRo_Properties.Resources.MissingAspect, Tag = aspectConfig, BackColor = aspectConfig.Aspect == Aspect ? Color.LightSkyBlue : BackColor });
                } catch (Exception ex) {
                   MessageBox.Show(this, "Cannot load: " + aspectConfig.SteadyImage + "\n\n" + ex.Message, "IB 3");
                }
@@ -416,6 +416,10 @@ namespace SolriRo {
       protected override void Dispose(bool disposing) {
          if (disposing && components != null) {
             components.Dispose();
+         }
+         if (disposing) {
+            CommandStation.Instance.TurnoutChanged -= Instance_TurnoutChanged;
+            CommandStation.Instance.AspectChanged -= Instance_AspectChanged;
          }
          base.Dispose(disposing);
       }

@@ -33,6 +33,12 @@ namespace SolriRo.Tests
 			TestSetup.Field<ToolStripButton>(edit, button).PerformClick();
 		}
 
+		static bool Disposed(Image image)
+		{
+			try { return image.Width < 0; }
+			catch (System.ArgumentException) { return true; }
+		}
+
 		[Fact]
 		public void FillAndEraseComeBackFromGetNewImage()
 		{
@@ -80,6 +86,26 @@ namespace SolriRo.Tests
 		}
 
 		[Fact]
+		public void WheelZoomsAndTheBitmapsNoLongerShownAreFreed()
+		{
+			Bitmap shown, step;
+			using (ImageEdit edit = new ImageEdit(TwoColours(340, 72)))
+			{
+				shown = TestSetup.Field<Bitmap>(edit, "displayImage");
+				TestSetup.Call(TestSetup.Field<PanningPictureBox>(edit, "EditPictureBox"), "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
+				Assert.Equal("105%", TestSetup.Field<ToolStripLabel>(edit, "ZoomLabel").Text);
+				Assert.True(Disposed(shown));
+
+				Tool(edit, "FloodfillButton");
+				Mouse(edit, "OnMouseDown", 10, 10);
+				step = TestSetup.Field<System.Collections.Generic.Stack<Bitmap>>(edit, "undoStack").Peek();
+				shown = TestSetup.Field<Bitmap>(edit, "displayImage");
+			}
+			Assert.True(Disposed(step));
+			Assert.True(Disposed(shown));
+		}
+
+		[Fact]
 		public void FillTakesColoursWithinToleranceOfTheStartPixelAndStopsAtTheFirstOther()
 		{
 			// Columns 0-9 grey 100, 10-19 grey 130, 20-29 grey 131, the rest grey 100 again.
@@ -124,7 +150,9 @@ namespace SolriRo.Tests
 				Tool(edit, "FloodfillButton");
 				Mouse(edit, "OnMouseDown", 10, 10);
 
+				Bitmap filled = TestSetup.Field<Bitmap>(edit, "editImage");
 				Tool(edit, "UndoButton");
+				Assert.True(Disposed(filled));
 				Bitmap result = edit.GetNewImage();
 				Assert.Equal(Red.ToArgb(), result.GetPixel(10, 10).ToArgb());
 				Assert.Equal(0, result.GetPixel(200, 30).A);

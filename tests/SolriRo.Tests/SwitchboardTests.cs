@@ -65,6 +65,11 @@ namespace SolriRo.Tests
 				TestSetup.Call(fifth, "AspectPicker_ItemClicked", fifth, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Tag = Aspect(2, "") }));
 				Assert.True(Station.Until(() => fifth.Mode == Modes.AspectNumber));
 				Assert.Contains("\"20\": 2", station.State);
+				// another controller switching the output leaves it an aspect button: its press sends the number
+				CommandStation.Instance.Receive("[CS0] T:20 /*");
+				TestSetup.Field<NumericUpDown>(fifth, "Aspect_Number").Value = 5;
+				Press(fifth, "Throw_Button");
+				Assert.True(Station.Until(() => station.State.Contains("\"20\": 5")), station.State);
 
 				// GO powers the track; STOP first stops the locos (E:ON), then, while GO blinks, switches power off
 				Switchboard_Panel panel = TestSetup.Field<Switchboard_Panel>(board, "turnout_Panel");
