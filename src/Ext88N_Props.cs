@@ -617,6 +617,16 @@ namespace SolriRo
 			{
 				components.Dispose();
 			}
+			if (disposing)
+			{
+				CommandStation.Instance.FeedbackChanged -= this.Instance_FeedbackChanged;
+				CommandStation.Instance.ext88.PropertyChanged -= new PropertyChangedEventHandler(ext88_PropertyChanged);
+				CommandStation.Instance.xnet.PropertyChanged -= new PropertyChangedEventHandler(ext88_PropertyChanged);
+				CommandStation.Instance.rsbus.PropertyChanged -= new PropertyChangedEventHandler(ext88_PropertyChanged);
+				CommandStation.Instance.ModuleConfigRead -= new CommandStation.ModuleConfigHandler(Instance_ModuleConfigRead);
+				CommandStation.Instance.SerialNumberChanged -= this.Instance_SerialNumberChanged;
+				CommandStation.Instance.SerialSuffixChanged -= this.Instance_SerialSuffixChanged;
+			}
 			base.Dispose(disposing);
 		}
 

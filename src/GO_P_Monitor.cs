@@ -32,6 +32,15 @@ namespace SolriRo
       else
         this.ImageIndex &= ~0x1;
     }
+    protected override void Dispose(bool disposing)
+    {
+      if(disposing)
+      {
+        CommandStation.Instance.EmergencyChanged -= new CommandStation.EmergencyEventHandler(Instance_EmergencyChanged);
+        blinkTimer.Dispose();
+      }
+      base.Dispose(disposing);
+    }
   }
 
   public class HoverButton : System.Windows.Forms.Button
@@ -485,8 +494,9 @@ namespace SolriRo
         flashDsave = duration > 20 ? duration : 20;
         flashCount += count * 2;
         flashCsave = count * 2;
+        bool flashing = flashTimer.Enabled;
         flashTimer.Stop();
-        if(!flashTimer.Enabled)
+        if(!flashing)
         {
           flashCount = count * 2;
           flashTimer.Enabled = true;

@@ -339,6 +339,8 @@ namespace SolriRo
 			{
 				components.Dispose();
 			}
+			if (disposing)
+				CommandStation.Instance.Logging -= new CommandStation.LogHandler(Instance_Logging);
 			base.Dispose(disposing);
 		}
 

@@ -108,6 +108,7 @@ namespace SolriRo
                         }
                         else
                             form.ShowDialog();
+                        form.Dispose();
                     }));
             else
             {
@@ -125,14 +126,25 @@ namespace SolriRo
         /// <summary>
         /// Creates the window if none exists but never shows or hides it.
         /// </summary>
-        public static void Progress(bool visible) { Instance.PromptProgressBar.Visible = visible; }
+        public static void Progress(bool visible) { OnWindowThread(() => Instance.PromptProgressBar.Visible = visible); }
 
         public static System.Windows.Forms.Form Form { get { return Instance; } }
+
+        /// <summary>
+        /// Makes a change to the window on the SolriRo thread, where its handle lives.
+        /// </summary>
+        private static void OnWindowThread(MethodInvoker change)
+        {
+            if (CommandStation.Instance.SolriRo.InvokeRequired)
+                CommandStation.Instance.SolriRo.Invoke(change);
+            else
+                change();
+        }
 
         public static void UnShow() { Instance = null; }
         public static void Show(string text, System.Windows.Forms.Form parent = null)
         {
-            Instance.MessageLabel.Text = text;
+            OnWindowThread(() => Instance.MessageLabel.Text = text);
             ShowForm(Instance, parent);
         }
         /// <summary>
@@ -140,36 +152,51 @@ namespace SolriRo
         /// </summary>
         public static void Show(string text, System.Windows.Forms.MessageBoxIcon icon, System.Windows.Forms.Form parent = null)
         {
-            Instance.MessageLabel.Text = text;
-            Instance.IconBox.Image = GetIcon(icon);
+            OnWindowThread(() =>
+            {
+                Instance.MessageLabel.Text = text;
+                Instance.IconBox.Image = GetIcon(icon);
+            });
             ShowForm(Instance, parent);
         }
         public static void Show(string text, string prompt, System.Windows.Forms.Form parent = null)
         {
-            Instance.MessageLabel.Text = text;
-            Instance.PromptLabel.Text = prompt;
+            OnWindowThread(() =>
+            {
+                Instance.MessageLabel.Text = text;
+                Instance.PromptLabel.Text = prompt;
+            });
             ShowForm(Instance, parent);
         }
         public static void Show(string text, string prompt, System.Windows.Forms.MessageBoxIcon icon, System.Windows.Forms.Form parent = null)
         {
-            Instance.MessageLabel.Text = text;
-            Instance.PromptLabel.Text = prompt;
-            Instance.IconBox.Image = GetIcon(icon);
+            OnWindowThread(() =>
+            {
+                Instance.MessageLabel.Text = text;
+                Instance.PromptLabel.Text = prompt;
+                Instance.IconBox.Image = GetIcon(icon);
+            });
             ShowForm(Instance, parent);
         }
         public static void Show(string text, string prompt, string caption, System.Windows.Forms.Form parent = null)
         {
-            Instance.MessageLabel.Text = text;
-            Instance.PromptLabel.Text = prompt;
-            Instance.Text = caption;
+            OnWindowThread(() =>
+            {
+                Instance.MessageLabel.Text = text;
+                Instance.PromptLabel.Text = prompt;
+                Instance.Text = caption;
+            });
             ShowForm(Instance, parent);
         }
         public static void Show(string text, string prompt, string caption, System.Windows.Forms.MessageBoxIcon icon, System.Windows.Forms.Form parent = null)
         {
-            Instance.MessageLabel.Text = text;
-            Instance.PromptLabel.Text = prompt;
-            Instance.Text = caption;
-            Instance.IconBox.Image = GetIcon(icon);
+            OnWindowThread(() =>
+            {
+                Instance.MessageLabel.Text = text;
+                Instance.PromptLabel.Text = prompt;
+                Instance.Text = caption;
+                Instance.IconBox.Image = GetIcon(icon);
+            });
             ShowForm(Instance, parent);
         }
 

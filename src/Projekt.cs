@@ -138,8 +138,13 @@ namespace SolriRo
                     int module = 0;
                     for (int i = 0; i != tmp.Length; i++)       //and add new set sequencially
                     {
-                        while (RS_Modules[module] == false)
+                        while (module != RS_Modules.Length && RS_Modules[module] == false)
                             module++;
+                        if (module == RS_Modules.Length)        //no enabled module left: only as many sets as modules
+                        {
+                            System.Array.Resize(ref tmp, i);
+                            break;
+                        }
                         tmp[i] = new ContactSet();
                         tmp[i].Mod = module;                    //must set corresponding module...
                         if (i * 8 < value)

@@ -71,8 +71,8 @@ namespace SolriRo {
 		string _ProgStatus = ("--");
 		[XmlIgnore]
 		public string ProgStatus { get { return _ProgStatus; } set { if (_ProgStatus != value) NotifyPropertyChanged(ref _ProgStatus, value, "ProgStatus"); } }
-		[XmlIgnore]
 		string _ProgMode = ("SVC");
+		[XmlIgnore]
 		public string ProgMode { get { return _ProgMode; } set { if (_ProgMode != value) NotifyPropertyChanged(ref _ProgMode, value, "ProgMode"); } }
 
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -115,7 +115,7 @@ namespace SolriRo {
 			get { return _UseActualSlots; }
 			set {
 				if (_UseActualSlots != value) {
-					NotifyPropertyChanged(ref _UseActualSlots, !value, "UseSavedSlots");
+					NotifyPropertyChanged(ref _UseActualSlots, value, "UseSavedSlots");
 					NotifyPropertyChanged(ref _UseActualSlots, value, "UseActualSlots");
 				}
 			}

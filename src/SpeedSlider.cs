@@ -15,6 +15,7 @@ namespace SolriRo
       get { return _value; }
       set
       {
+        value                         = (value > 127)?127:((value < 0)?0:value);
         if (_value != value)
         {
           _value                      = (value > 127)?127:((value < 0)?0:value);

@@ -64,7 +64,7 @@ namespace SolriRo
         }
 
         public bool InsertMenu(int Pos, ItemFlags Flags, int ID, string Item) { 
-            return (apiInsertMenu(m_SysMenu, Pos, (int)Flags, ID, Item) == 0);
+            return (apiInsertMenu(m_SysMenu, Pos, (int)Flags, ID, Item) != 0);
         }
 
         public bool AppendSeparator() {
@@ -78,7 +78,7 @@ namespace SolriRo
         }
 
         public bool AppendMenu(int ID, string Item, ItemFlags Flags) {
-            return (apiAppendMenu(m_SysMenu, (int)Flags, ID, Item) == 0);
+            return (apiAppendMenu(m_SysMenu, (int)Flags, ID, Item) != 0);
         }
 
 

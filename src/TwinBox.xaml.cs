@@ -28,22 +28,22 @@ namespace SolriRo
         public int LocoAddress_A
         {
             get { return _LocoAddress_A; }
-            set { if (_LocoAddress_A != value) NotifyPropertyChanged(ref _LocoAddress_A, value, "LocoAddress_1"); }
+            set { if (_LocoAddress_A != value) NotifyPropertyChanged(ref _LocoAddress_A, value, "LocoAddress_A"); }
         }
         public int LocoAddress_B
         {
             get { return _LocoAddress_B; }
-            set { if (_LocoAddress_B != value) NotifyPropertyChanged(ref _LocoAddress_B, value, "LocoAddress_2"); }
+            set { if (_LocoAddress_B != value) NotifyPropertyChanged(ref _LocoAddress_B, value, "LocoAddress_B"); }
         }
         public int LocoAddress_C
         {
             get { return _LocoAddress_C; }
-            set { if (_LocoAddress_C != value) NotifyPropertyChanged(ref _LocoAddress_C, value, "LocoAddress_3"); }
+            set { if (_LocoAddress_C != value) NotifyPropertyChanged(ref _LocoAddress_C, value, "LocoAddress_C"); }
         }
         public int LocoAddress_D
         {
             get { return _LocoAddress_D; }
-            set { if (_LocoAddress_D != value) NotifyPropertyChanged(ref _LocoAddress_D, value, "LocoAddress_4"); }
+            set { if (_LocoAddress_D != value) NotifyPropertyChanged(ref _LocoAddress_D, value, "LocoAddress_D"); }
         }
         # endregion
 

@@ -175,6 +175,7 @@ namespace SolriRo
             }
             public enum ModuleType_t { DR4088, DR5026, DR5027T, DR5027F, DR5028, DR5029T, DR5029F };
             public ModuleType_t moduleType { get; set; }
+            [XmlIgnore]
             public int moduleBase
             {
                 get { return _moduleBase; }
@@ -186,6 +187,13 @@ namespace SolriRo
                     }
                     _moduleBase = value;
                 }
+            }
+            /// <summary>The base as a settings file holds it: the turnouts read with it already include it.</summary>
+            [XmlElement("moduleBase"), Browsable(false)]
+            public int savedModuleBase
+            {
+                get { return _moduleBase; }
+                set { _moduleBase = value; }
             }
         }
     }

@@ -70,6 +70,27 @@ namespace SolriRo.Tests
 		}
 
 		[Fact]
+		public void PromptWindowTakesNewTextWhileItIsShown()
+		{
+			// Windows checks this under a debugger: a window's controls are changed on its own thread only
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				List<string> log = Script(
+					"PROMPT(None::Test) first",
+					"PAUSE(300)",
+					"PROMPT(None::Test) second",
+					"LOG shown",
+					"PROMPT(Close)");
+				Assert.Equal(new[] { "shown", "Script terminated" }, log);
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = false;
+			}
+		}
+
+		[Fact]
 		public void ResumeGoesOnAfterAPauseWithoutTimeout()
 		{
 			List<string> log = Drs(Run(new[] { "PAUSE", "LOG resumed" }, null, (engine, running) =>
@@ -141,8 +162,11 @@ namespace SolriRo.Tests
 			CommandStation cs = CommandStation.Instance;
 			using (Stream stream = File.Create(backup))
 				new XmlSerializer(typeof(Module_Main.Settings)).Serialize(stream, new Module_Main.Settings { ext88 = cs.ext88, xnet = cs.xnet, rsbus = cs.rsbus, s16 = cs.s16, cmd = cs.cmd });
+			// a module with base 5 whose sixteen controls name turnouts 5 to 12
+			string module = "<ext88Modules><module><controls>" + string.Concat(Enumerable.Range(0, 16).Select(i => "<control><turnout>" + (5 + i / 2) + "</turnout></control>")) +
+				"</controls><moduleBase>5</moduleBase></module></ext88Modules>";
 			File.WriteAllText(file, "<Settings><ext88><S88FirstContact>32</S88FirstContact><S88ContactCount>48</S88ContactCount>" +
-				"<S88ReportAfterPowerOn>true</S88ReportAfterPowerOn><S88ReportDelay>700</S88ReportDelay></ext88>" +
+				"<S88ReportAfterPowerOn>true</S88ReportAfterPowerOn><S88ReportDelay>700</S88ReportDelay>" + module + "</ext88>" +
 				"<cmd><PowerOnAtStartup>true</PowerOnAtStartup></cmd></Settings>");
 			try
 			{
@@ -152,6 +176,9 @@ namespace SolriRo.Tests
 					Assert.Equal(new[] { "True", "False", "Script terminated" }, Drs(log));
 					Assert.Contains(log, l => l.StartsWith("[ERR] Cannot import " + file + ".missing"));
 					Assert.True(cs.cmd.PowerOnAtStartup);
+					ext88.ext88Module read = cs.ext88.ext88Modules.Single();
+					Assert.Equal(5, read.moduleBase);
+					Assert.Equal(new[] { 5, 12 }, new[] { read.controls[0].turnout, read.controls[15].turnout });
 					Assert.True(Station.Until(() => station.State.Contains("\"CB\": 32") && station.State.Contains("\"CC\": 48") &&
 						station.State.Contains("\"RO\": 1") && station.State.Contains("\"RD\": 70")), station.State);
 				}

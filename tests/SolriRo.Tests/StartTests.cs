@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -41,6 +43,35 @@ namespace SolriRo.Tests
 			Assert.Contains("[DEM] Q:P", list.Items.Cast<string>());
 			Assert.DoesNotContain("frozen line", list.Items.Cast<string>());
 			Assert.Contains("[DEM] Q:P", File.ReadAllLines(file));
+		}
+
+		[Fact]
+		public void LogWindowClosedForGoodTakesNoMoreLines()
+		{
+			Module_Main main = TestSetup.Main();
+			Logging_Props log = new Logging_Props();
+			log.Show();
+			log.Close();
+			Assert.True(log.IsDisposed);
+			// as when the program ends while a script runs: the main window is gone and the script logs its end
+			Exception error = null;
+			bool done = false;
+			CommandStation.Instance.SolriRo = null;
+			try
+			{
+				new Thread(() =>
+				{
+					try { CommandStation.Instance.Log("[DRS] L:Script terminated"); }
+					catch (Exception ex) { error = ex; }
+					done = true;
+				}).Start();
+				Assert.True(Station.Until(() => done));
+			}
+			finally
+			{
+				CommandStation.Instance.SolriRo = main;
+			}
+			Assert.Null(error);
 		}
 	}
 }
