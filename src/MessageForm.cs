@@ -1,10 +1,10 @@
 /*
  * Keeps one shared status window that callers fill with a message, optional prompt, caption and
  * system icon, then show from any thread. Each static Show overload writes its text onto the
- * lazily created instance and passes it to ShowForm. ShowForm centres the window over a parent or
- * the screen, and when called off the UI thread it posts the display to the thread of
- * CommandStation.Instance.SolriRo. UnShow closes the window by clearing the Instance property,
- * and OnClosed clears the shared field so the next call builds a fresh window.
+ * lazily created instance, on the window's thread, and passes it to ShowForm. ShowForm centres the
+ * window over a parent or the screen, and when called off the UI thread it posts the display to the
+ * thread of CommandStation.Instance.SolriRo. UnShow closes the window by clearing the Instance
+ * property, and OnClosed clears the shared field so the next call builds a fresh window.
  */
 using System;
 using System.ComponentModel;
