@@ -66,7 +66,7 @@ namespace SolriRo
 		private Label milliSecondsLabel;
 		private DataGridViewComboBoxColumn moduleTypeDataGridViewTextBoxColumn;
 		private DataGridViewTextBoxColumn moduleBaseDataGridViewTextBoxColumn;
-		private DataGridViewDataGridViewColumn Channels;
+		private DataGridViewTextBoxColumn Channels;
 		private ContextMenuStrip FeedBackContextMenuStrip;
 		private ToolStripMenuItem FreezeMenuItem;
 		private ToolStripMenuItem LockPageMenuItem;
@@ -698,7 +698,7 @@ namespace SolriRo
 			this.ModuleConfigGrid = new System.Windows.Forms.DataGridView();
 			this.moduleTypeDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewComboBoxColumn();
 			this.moduleBaseDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.Channels = new SolriRo.DataGridViewDataGridViewColumn();
+			this.Channels = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.ext88ModulesBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.ext88ModulesBindingSource1 = new System.Windows.Forms.BindingSource(this.components);
 			this.S88ControlCount = new System.Windows.Forms.NumericUpDown();
