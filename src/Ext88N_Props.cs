@@ -74,7 +74,7 @@ namespace SolriRo
 		/// Set whenever the first-contact spinner changes, so ApplyForm can ask about renumbering;
 		/// cleared once the values are saved to or loaded from the station.
 		/// </summary>
-		private bool s88FirstContact_ValueChanged = false;
+		private bool firstContactChanged = false;
 		private TabPage tabPage_ESLink;
 		private ES_In_Link_Panel es_In_Link_Panel;
 		protected Button RefreshModules;
@@ -281,7 +281,7 @@ namespace SolriRo
 				" RD " + (CommandStation.Instance.ext88.S88ReportDelay / 10).ToString(), "[DEM]");
 			CommandStation.Delay(100);
 			inputProps_Panel.SaveToModule();
-			s88FirstContact_ValueChanged = false;
+			firstContactChanged = false;
 		}
 
 		public override void SaveToModuleForImport()
@@ -297,7 +297,7 @@ namespace SolriRo
 			CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "Q:C:S88", "[DEM]");
 			CommandStation.Delay(100);
 			es_In_Link_Panel.LoadFromModule();
-			s88FirstContact_ValueChanged = false;
+			firstContactChanged = false;
 		}
 
 		protected override void ApplyForm()
@@ -307,7 +307,7 @@ namespace SolriRo
 				es_In_Link_Panel.Apply();
 			else
 			{
-				if (s88FirstContact_ValueChanged
+				if (firstContactChanged
 					&& MessageBox.Show(this, SolriRo_Properties.Resources.AUTO_RENUMBER, this.Text, MessageBoxButtons.YesNo)
 					== DialogResult.Yes)
 				{
@@ -381,7 +381,7 @@ namespace SolriRo
 					// Requery this range
 					string cmd = "Q:F:";
 					CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + cmd + firstContact.ToString() + ":" +
-						((decimal)firstContact + CommandStation.Instance.ext88.S88ContactCount).ToString(), "[DEM]");
+						(firstContact + CommandStation.Instance.ext88.S88ContactCount).ToString(), "[DEM]");
 				}
 				// The grid restyling only takes effect while the grid is visible.
 				s88ContactGrid_VisibleChanged(sender, EventArgs.Empty);
@@ -467,7 +467,7 @@ namespace SolriRo
 			// Entering the monitor tab queries the current state of the whole contact range.
 			if (tabControl.SelectedTab == tabPage_Monitor)
 				CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "Q:f:" + firstContact.ToString() + ":" +
-					((decimal)firstContact + CommandStation.Instance.ext88.S88ContactCount).ToString(), "[DEM]");
+					(firstContact + CommandStation.Instance.ext88.S88ContactCount).ToString(), "[DEM]");
 			RefreshModules.Visible = tabControl.SelectedTab == tabPage_ESLink;
 		}
 
@@ -532,11 +532,11 @@ namespace SolriRo
 			// open until the value is valid.
 			if (e.ColumnIndex == 1)
 			{
-				int tmp = 0;
+				int baseAddress = 0;
 
-				int.TryParse(e.FormattedValue as string, out tmp);
+				int.TryParse(e.FormattedValue as string, out baseAddress);
 
-				if (!string.IsNullOrEmpty(e.FormattedValue as string) && (tmp < 1 || tmp > 1984))
+				if (!string.IsNullOrEmpty(e.FormattedValue as string) && (baseAddress < 1 || baseAddress > 1984))
 				{
 					ModuleConfigGrid.Rows[e.RowIndex].ErrorText = "Base cannot be smaller than 1 or larger than 2045,\r\n please enter a valid Base Address";
 					e.Cancel = true;
@@ -608,7 +608,7 @@ namespace SolriRo
 
 		private void S88FirstContact_ValueChanged(object sender, EventArgs e)
 		{
-			s88FirstContact_ValueChanged = true;
+			firstContactChanged = true;
 		}
 
 		protected override void Dispose(bool disposing)
