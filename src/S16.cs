@@ -218,9 +218,9 @@ namespace SolriRo
         /// <returns></returns>
         public bool ContainsContact(int contact)
         {
-            int s88 = CommandStation.Instance.ext88.S88FirstContact; // internal contact boards are subtracted from the passive area!
+            int s88FirstContact = CommandStation.Instance.ext88.S88FirstContact; // internal contact boards are subtracted from the passive area!
             // internal contacts?
-            for (int i = 0; i != s88 + CommandStation.Instance.ext88.S88ContactCount && i < Inputs.Length; i++)
+            for (int i = 0; i != s88FirstContact + CommandStation.Instance.ext88.S88ContactCount && i < Inputs.Length; i++)
             {
                 if(i < Inputs.Length && Inputs[i].SendWhat == 1 && Inputs[i].Address - 1 == contact)
                 {
@@ -228,7 +228,7 @@ namespace SolriRo
                 }
             }
             // external contact sensors (real S16)
-            if (contact >= S16FirstContact - 1 + CNF_CONTACTS && contact >= S16FirstContact + s88 - 1 && contact < S16FirstContact + s88 - 1 + CommandStation.Instance.ext88.S88ContactCount)
+            if (contact >= S16FirstContact - 1 + CNF_CONTACTS && contact >= S16FirstContact + s88FirstContact - 1 && contact < S16FirstContact + s88FirstContact - 1 + CommandStation.Instance.ext88.S88ContactCount)
             {
                 return true;
             }
