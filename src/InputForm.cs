@@ -25,14 +25,14 @@ namespace SolriRo
             this.InitializeComponent();
         }
 
-        public static string Show(string text, string dflt, string caption, System.Windows.Forms.MessageBoxIcon icon)
+        public static string Show(string text, string defaultText, string caption, System.Windows.Forms.MessageBoxIcon icon)
         {
             if (CommandStation.Instance.SolriRo.InvokeRequired)
-                return (string)CommandStation.Instance.SolriRo.Invoke(new Func<string>(() => Show(text, dflt, caption, icon)));
+                return (string)CommandStation.Instance.SolriRo.Invoke(new Func<string>(() => Show(text, defaultText, caption, icon)));
 
             _Instance = new InputForm();
             _Instance.MessageLabel.Text = text;
-            _Instance.InputBox.Text = dflt;
+            _Instance.InputBox.Text = defaultText;
             _Instance.Text = caption;
             _Instance.IconBox.Image = MessageForm.GetIcon(icon);
             _Instance.ShowDialog(CommandStation.Instance.SolriRo);

@@ -33,7 +33,7 @@ public class ScriptEngine
 
     private Thread executerThread;
     private bool paused;
-    private int pauseTimout;
+    private int pauseTimeout;
     private bool stop;
     private bool debug = false;
     private Random randomizer = new Random();
@@ -746,12 +746,12 @@ public class ScriptEngine
 
     private string WriteSOHandler(string parms, string args)
         {
-        string[] cvargs = args.Split(new char[] { ' ', '\t', '=' }, StringSplitOptions.RemoveEmptyEntries);
-        if (cvargs.Length == 2)
+        string[] soArgs = args.Split(new char[] { ' ', '\t', '=' }, StringSplitOptions.RemoveEmptyEntries);
+        if (soArgs.Length == 2)
             {
-            if (WriteCOMPort(CommandStation.Instance.CommandSet + "X:SO:" + cvargs[0] + "=" + cvargs[1]))
+            if (WriteCOMPort(CommandStation.Instance.CommandSet + "X:SO:" + soArgs[0] + "=" + soArgs[1]))
                 {
-                string expect = @"\[...]\s*X:SO:" + cvargs[0] + "=";
+                string expect = @"\[...]\s*X:SO:" + soArgs[0] + "=";
                 string result = WaitForHandler("5000", expect);
                 if (result != false.ToString())
                     {
@@ -966,9 +966,9 @@ public class ScriptEngine
         {
         String[] sParms = !string.IsNullOrEmpty(parms) ? parms.Split(new char[] { ':' }) : new string[] { };
         MessageBoxIcon? icon = sParms.Length > 0 && !string.IsNullOrEmpty(sParms[0]) ? Enum.Parse(typeof(MessageBoxIcon), sParms[0], true) as MessageBoxIcon? : MessageBoxIcon.Asterisk;
-        string dflt = sParms.Length > 1 && !string.IsNullOrEmpty(sParms[1]) ? sParms[1] : string.Empty;
+        string defaultText = sParms.Length > 1 && !string.IsNullOrEmpty(sParms[1]) ? sParms[1] : string.Empty;
         string caption = sParms.Length > 2 && !string.IsNullOrEmpty(sParms[2]) ? sParms[2] : "IB 3 Script";
-        string ret = InputForm.Show(args.Replace("\\n", "\n").Replace("\\t", "\t"), dflt, caption, icon.HasValue ? (MessageBoxIcon)icon : MessageBoxIcon.None);
+        string ret = InputForm.Show(args.Replace("\\n", "\n").Replace("\\t", "\t"), defaultText, caption, icon.HasValue ? (MessageBoxIcon)icon : MessageBoxIcon.None);
         InputForm.UnShow();
         return ret;
         }
@@ -1138,7 +1138,7 @@ public class ScriptEngine
             // shake some memory
             if (timeout > 100) { GC.Collect(); GC.Collect(); GC.Collect(); }
             pauseEvent.Reset();
-            pauseTimout = timeout;
+            pauseTimeout = timeout;
             paused = true;
             if (Paused != null) Paused();
             }
@@ -1270,8 +1270,8 @@ public class ScriptEngine
                     {
                     if (paused)
                         {
-                        if (debug) CommandStation.Instance.Log("Script: pausing(" + pauseTimout + ")");
-                        pauseEvent.WaitOne(pauseTimout);
+                        if (debug) CommandStation.Instance.Log("Script: pausing(" + pauseTimeout + ")");
+                        pauseEvent.WaitOne(pauseTimeout);
                         Resume();
                         }
                     else
