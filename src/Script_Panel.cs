@@ -288,18 +288,18 @@ namespace SolriRo
         {
             string[] fontParts = parms.Split(':');
 
-            float lfsize = fontParts.Length > 1 && !String.IsNullOrEmpty(fontParts[1]) ? float.Parse(fontParts[1]) : Font.SizeInPoints;
-            FontStyle lfstyle = FontStyle.Regular;
+            float size = fontParts.Length > 1 && !String.IsNullOrEmpty(fontParts[1]) ? float.Parse(fontParts[1]) : Font.SizeInPoints;
+            FontStyle style = FontStyle.Regular;
             if (fontParts.Length > 2 && !String.IsNullOrEmpty(fontParts[2]))
             {
                 string[] styleParts = fontParts[2].Split(new char[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string stylePart in styleParts)
                 {
-                    FontStyle? pstyle = Enum.Parse(typeof(FontStyle), stylePart, true) as FontStyle?;
-                    if (pstyle != null) lfstyle = lfstyle | (FontStyle)pstyle;
+                    FontStyle? partStyle = Enum.Parse(typeof(FontStyle), stylePart, true) as FontStyle?;
+                    if (partStyle != null) style = style | (FontStyle)partStyle;
                 }
             }
-            return new Font(fontParts[0], lfsize, lfstyle);
+            return new Font(fontParts[0], size, style);
         }
 
         string ParseLine(string line)
