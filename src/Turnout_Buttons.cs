@@ -115,9 +115,9 @@ namespace SolriRo {
       private void DropDownParentAutoClose(bool autoClose) {
          for (Control parent = Parent; parent != null; parent = parent.Parent) {
             if (parent is ToolStripDropDown) {
-               ToolStripDropDown parentDD = parent as ToolStripDropDown;
-               parentDD.AutoClose = autoClose;
-               if (autoClose) parentDD.Show();
+               ToolStripDropDown dropDown = parent as ToolStripDropDown;
+               dropDown.AutoClose = autoClose;
+               if (autoClose) dropDown.Show();
                return;
             }
          }
@@ -125,9 +125,9 @@ namespace SolriRo {
       private void DropDownParentHide() {
          for (Control parent = Parent; parent != null; parent = parent.Parent) {
             if (parent is ToolStripDropDown) {
-               ToolStripDropDown parentDD = parent as ToolStripDropDown;
-               parentDD.AutoClose = true;
-               parentDD.Hide();
+               ToolStripDropDown dropDown = parent as ToolStripDropDown;
+               dropDown.AutoClose = true;
+               dropDown.Hide();
                return;
             }
          }
@@ -204,8 +204,8 @@ namespace SolriRo {
          set {
             if (_output != value) {
                _output = value;
-               Close_Button.ImageIndex = Close_Button.Checked ? ((Int32)Output == 0 ? 4 : 1) : 0;
-               if (Throw_Button.ImageIndex != 6) Throw_Button.ImageIndex = Throw_Button.Checked ? ((Int32)Output == 0 ? 5 : 3) : 2;
+               Close_Button.ImageIndex = Close_Button.Checked ? (Output == OnOff.On ? 4 : 1) : 0;
+               if (Throw_Button.ImageIndex != 6) Throw_Button.ImageIndex = Throw_Button.Checked ? (Output == OnOff.On ? 5 : 3) : 2;
             }
          }
       }
@@ -230,7 +230,7 @@ namespace SolriRo {
 
       private Modes _mode = Modes.Turnouts;
       public Modes Mode {
-         get { return (Modes)(canAspects ? (Int32)_mode : (Int32)Modes.Turnouts); }
+         get { return canAspects ? _mode : Modes.Turnouts; }
          set {
             _mode = value;
             switch (_mode) {
@@ -290,10 +290,10 @@ namespace SolriRo {
          }
       }
       private void Close_CheckChanged(object sender, EventArgs e) {
-         Close_Button.ImageIndex = Close_Button.Checked ? ((Int32)Output == 0 ? 4 : 1) : 0;
+         Close_Button.ImageIndex = Close_Button.Checked ? (Output == OnOff.On ? 4 : 1) : 0;
       }
       private void Throw_CheckedChanged(object sender, EventArgs e) {
-         if (Throw_Button.ImageIndex != 6) Throw_Button.ImageIndex = Throw_Button.Checked ? ((Int32)Output == 0 ? 5 : 3) : 2;
+         if (Throw_Button.ImageIndex != 6) Throw_Button.ImageIndex = Throw_Button.Checked ? (Output == OnOff.On ? 5 : 3) : 2;
       }
       private void Throw_Button_MouseDown(object sender, MouseEventArgs e) {
          if (e.Button == MouseButtons.Left) {
