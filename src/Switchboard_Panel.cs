@@ -73,23 +73,23 @@ namespace SolriRo
                 _config.SwitchPanels[14] = turnoutButtons_14.Config;
                 _config.SwitchPanels[15] = turnoutButtons_15.Config;
 
-                string str = string.Empty;
+                string xml = string.Empty;
                 try
                 {
-                    MemoryStream s = new MemoryStream();
-                    XmlSerializer ser = new XmlSerializer(typeof(SwitchboardPanelConfig));
-                    ser.Serialize(s, _config);
-                    s.Seek(0, System.IO.SeekOrigin.Begin);
+                    MemoryStream stream = new MemoryStream();
+                    XmlSerializer serializer = new XmlSerializer(typeof(SwitchboardPanelConfig));
+                    serializer.Serialize(stream, _config);
+                    stream.Seek(0, System.IO.SeekOrigin.Begin);
 
-                    StreamReader sw = new System.IO.StreamReader(s);
-                    str = sw.ReadToEnd();
-                    sw.Close();
-                    s.Close();
+                    StreamReader reader = new System.IO.StreamReader(stream);
+                    xml = reader.ReadToEnd();
+                    reader.Close();
+                    stream.Close();
                 }
                 catch (Exception)
                 {
                 }
-                return str;
+                return xml;
             }
             set
             {
@@ -224,8 +224,8 @@ namespace SolriRo
                     Program.ModuleKey.SetValue("Control/SwitchConfigs/" + PrevTurnout.ToString(), Config);
 
                 // Get any saved config for the new address
-                string str = Program.ModuleKey.GetValue("Control/SwitchConfigs/" + turnoutAddress.Value.ToString(), "") as string;
-                if (string.IsNullOrEmpty(str))
+                string savedConfig = Program.ModuleKey.GetValue("Control/SwitchConfigs/" + turnoutAddress.Value.ToString(), "") as string;
+                if (string.IsNullOrEmpty(savedConfig))
                 {
                     turnoutButtons_0.Turnout = turnoutAddress.Value - 1 + 0;
                     turnoutButtons_1.Turnout = turnoutAddress.Value - 1 + 1;
@@ -313,7 +313,7 @@ namespace SolriRo
 
                 }
 
-                Config = str;
+                Config = savedConfig;
                 
                 // Set new prev
                 PrevTurnout = (int)turnoutAddress.Value;
@@ -340,15 +340,15 @@ namespace SolriRo
 
             CommandStation.Instance.WriteCOMPort(CommandStation.Instance.CommandSet + "Q:T:" + (turnoutAddress.Value-1).ToString() + ":" + (turnoutAddress.Value+16).ToString(), "[DEM]");
 
-            Control p = this.Parent;
-            while (p != null)
+            Control parent = this.Parent;
+            while (parent != null)
             {
-                if (p is PropertyForm)
+                if (parent is PropertyForm)
                 {
-                    (p as PropertyForm).Text = "IB 3-" + resources.GetString("Text.Text", CultureInfo.CurrentUICulture) + turnoutAddress.Value.ToString() + "-" + (turnoutAddress.Value + 15).ToString();
+                    (parent as PropertyForm).Text = "IB 3-" + resources.GetString("Text.Text", CultureInfo.CurrentUICulture) + turnoutAddress.Value.ToString() + "-" + (turnoutAddress.Value + 15).ToString();
                     break;
                 }
-                p = p.Parent;
+                parent = parent.Parent;
             }
         }
 
