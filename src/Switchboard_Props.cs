@@ -100,16 +100,16 @@ namespace SolriRo
 				try
 				{
 					FileStream file = File.Create(saveExportFileDialog.FileName);
-					StreamWriter w = new StreamWriter(file);
+					StreamWriter writer = new StreamWriter(file);
 					try
 					{
-						w.Write(Config);
-						w.Flush();
+						writer.Write(Config);
+						writer.Flush();
 					}
 					finally
 					{
-						w.Close();
-						w.Dispose();
+						writer.Close();
+						writer.Dispose();
 					}
 				}
 				catch (Exception ex)
@@ -128,10 +128,10 @@ namespace SolriRo
 				try
 				{
 					FileStream file = File.OpenRead(openImportFileDialog.FileName);
-					StreamReader r = new StreamReader(file);
-					string config = r.ReadToEnd();
-					r.Close();
-					r.Dispose();
+					StreamReader reader = new StreamReader(file);
+					string config = reader.ReadToEnd();
+					reader.Close();
+					reader.Dispose();
 					MemoryStream ms = new MemoryStream(config.Length * 3);
 					StreamWriter sw = new StreamWriter(ms);
 					sw.WriteLine(config);
@@ -140,10 +140,10 @@ namespace SolriRo
 					XmlReaderSettings settings = new XmlReaderSettings();
 					settings.DtdProcessing = DtdProcessing.Prohibit;
 					settings.XmlResolver = null;
-					SwitchboardPanelConfig spc = new XmlSerializer(typeof(SwitchboardPanelConfig)).Deserialize(XmlReader.Create(ms, settings)) as SwitchboardPanelConfig;
-					Program.ModuleKey.SetValue("Control/SwitchConfigs/" + spc.TurnoutAddress.ToString(), config);
+					SwitchboardPanelConfig panelConfig = new XmlSerializer(typeof(SwitchboardPanelConfig)).Deserialize(XmlReader.Create(ms, settings)) as SwitchboardPanelConfig;
+					Program.ModuleKey.SetValue("Control/SwitchConfigs/" + panelConfig.TurnoutAddress.ToString(), config);
 					turnout_Panel.PrevTurnout = 0;
-					FirstTurnout = spc.TurnoutAddress;
+					FirstTurnout = panelConfig.TurnoutAddress;
 					sw.Close();
 					sw.Dispose();
 				}
