@@ -40,12 +40,12 @@ namespace SolriRo
                 {
                     try
                     {
-                        LocalPropertyAccessors InstanceProperty = new LocalPropertyAccessors(from, property);
+                        LocalPropertyAccessors fromProperty = new LocalPropertyAccessors(from, property);
                         LocalPropertyAccessors instanceProperty = new LocalPropertyAccessors(instance, property);
 
                         Boolean copiedRecursively = false;
                         Object objToSet = instanceProperty.Get();
-                        Object objToGetFrom = InstanceProperty.Get();
+                        Object objToGetFrom = fromProperty.Get();
 
                         if (objToSet != null && objToGetFrom != null)
                         {
@@ -54,7 +54,7 @@ namespace SolriRo
                         }
 
                         if (!copiedRecursively)
-                            instanceProperty.Set(InstanceProperty.GetCopy());
+                            instanceProperty.Set(fromProperty.GetCopy());
 
                     }
                     catch (Exception)
