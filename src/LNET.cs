@@ -170,7 +170,7 @@ namespace SolriRo
             get { return _LN_Contacts; }
             private set { if (_LN_Contacts != value) NotifyPropertyChanged(ref _LN_Contacts, value, "LN_Contacts"); }
         }
-        public void SetLN_Contacts(ContactSet[] rg) { LN_Contacts = rg; }
+        public void SetLN_Contacts(ContactSet[] contacts) { LN_Contacts = contacts; }
 
         [Category("LNCV")]
         [DisplayName("Wert")]
