@@ -45,7 +45,7 @@ namespace SolriRo
     }
 
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-    [TypeConverter(typeof(PropertyConverter))]
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class LNET : System.ComponentModel.INotifyPropertyChanged
     {
         #region Properties

@@ -25,7 +25,7 @@ namespace SolriRo
     }
 
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-    [TypeConverter(typeof(PropertyConverter))]
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class YD9401_Clients
     {
         #region Properties
