@@ -62,7 +62,7 @@ namespace SolriRo
 
         }
 
-        public int Loco
+        public int LocoAddress
         {
             get
             {

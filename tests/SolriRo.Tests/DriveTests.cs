@@ -57,7 +57,7 @@ namespace SolriRo.Tests
 					Drive_Panel seven = TestSetup.Field<Drive_Panel>(Control_Props.drivers[1], "drive_Panel");
 					three.locoAddress.Value = 3;
 					seven.locoAddress.Value = 7;
-					Assert.Equal(7, Control_Props.drivers[1].Loco);
+					Assert.Equal(7, Control_Props.drivers[1].LocoAddress);
 					SpeedSlider slider3 = TestSetup.Field<SpeedSlider>(three, "speedSlider");
 					SpeedSlider slider7 = TestSetup.Field<SpeedSlider>(seven, "speedSlider");
 					CheckBox[] functions3 = TestSetup.Field<CheckBox[]>(three, "functions");
