@@ -165,7 +165,7 @@ namespace SolriRo
             IsDirty = true;
         }
 
-        private void PaintPixels(Point e)
+        private void PaintPixels(Point location)
         {
             // Parse succeeds because the TextChanged check resets the box to a value from 1 to 10.
             int PaintSize = int.Parse(PaintSizeTextBox.Text);
@@ -175,7 +175,7 @@ namespace SolriRo
             {
                 for (int iy = 0; iy != PaintSize; ++iy)
                 {
-                    Point p = new Point(UnZoom(e.X + panPos.X) + ix - Offset, UnZoom(e.Y + panPos.Y) + iy - Offset);
+                    Point p = new Point(UnZoom(location.X + panPos.X) + ix - Offset, UnZoom(location.Y + panPos.Y) + iy - Offset);
                     Rectangle r = new Rectangle(new Point(0, 0), editImage.Size);
                     // Brush pixels that fall outside the bitmap are skipped.
                     if (r.Contains(p))
