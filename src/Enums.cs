@@ -25,9 +25,4 @@ namespace SolriRo
 		Created = 0, Navigated = 1, ButtonClicked = 2, HyperlinkClicked = 3, Timer = 4, Destroyed = 5,
 		RadioButtonClicked = 6, DialogConstructed = 7, VerificationClicked = 8, Help = 9, ExpandoButtonClicked = 10
 	}
-
-	/// <summary>Shows a settings model as expandable properties in a property grid.</summary>
-	public class PropertyConverter : System.ComponentModel.ExpandableObjectConverter
-	{
-	}
 }

@@ -12,7 +12,7 @@ using System.ComponentModel;
 namespace SolriRo
 {
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-    [TypeConverter(typeof(PropertyConverter))]
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class ext88 : System.ComponentModel.INotifyPropertyChanged
     {
         #region Properties
