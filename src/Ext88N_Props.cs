@@ -350,13 +350,13 @@ namespace SolriRo
 			}
 		}
 
-		public override Image PopertyImage
+		public override Image PropertyImage
 		{
 			get
 			{
 				// When IsDR is true the base image is used; otherwise the station-specific
 				// resource image is shown.
-				return CommandStation.Instance.IsDR ? base.PopertyImage : SolriRo_Properties.Resources.YD6016ES_Small;
+				return CommandStation.Instance.IsDR ? base.PropertyImage : SolriRo_Properties.Resources.YD6016ES_Small;
 			}
 		}
 

@@ -64,7 +64,7 @@ namespace SolriRo
 
 		public virtual Color FormForecolor { get { return Color.RoyalBlue; } }
 
-		public virtual Image PopertyImage { get { return Program.ConfigImage; } }
+		public virtual Image PropertyImage { get { return Program.ConfigImage; } }
 
 		/// <summary>True when the page holds changes not yet sent to the station.</summary>
 		public virtual bool IsDirty
@@ -129,7 +129,7 @@ namespace SolriRo
 		{
 			base.OnLoad(e);
 			mainGroupText = MainGroup.Text;
-			Property_Image.Image = PopertyImage;
+			Property_Image.Image = PropertyImage;
 			if (PropertyLoading)
 			{
 				Loading = true;
