@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using SolriRo.SolriRo_Properties;
+using SolriRo.Properties;
 
 //------------------------------------------------------------------------------
 // NAMESPACE
@@ -687,7 +687,7 @@ namespace SolriRo
       dataGridViewCellStyle6.NullValue = null;
       this.SteadyPicture.DefaultCellStyle = dataGridViewCellStyle6;
       resources.ApplyResources(this.SteadyPicture, "SteadyPicture");
-      this.SteadyPicture.Image = global::SolriRo.SolriRo_Properties.Resources.EmptyAspect;
+      this.SteadyPicture.Image = global::SolriRo.Properties.Resources.EmptyAspect;
       this.SteadyPicture.ImageLayout = System.Windows.Forms.DataGridViewImageCellLayout.Zoom;
       this.SteadyPicture.Name = "SteadyPicture";
       // 
@@ -699,7 +699,7 @@ namespace SolriRo
       dataGridViewCellStyle7.NullValue = null;
       this.BlinkOn.DefaultCellStyle = dataGridViewCellStyle7;
       resources.ApplyResources(this.BlinkOn, "BlinkOn");
-      this.BlinkOn.Image = global::SolriRo.SolriRo_Properties.Resources.EmptyAspect;
+      this.BlinkOn.Image = global::SolriRo.Properties.Resources.EmptyAspect;
       this.BlinkOn.ImageLayout = System.Windows.Forms.DataGridViewImageCellLayout.Zoom;
       this.BlinkOn.Name = "BlinkOn";
       this.BlinkOn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
@@ -713,7 +713,7 @@ namespace SolriRo
       dataGridViewCellStyle8.NullValue = null;
       this.BlinkOff.DefaultCellStyle = dataGridViewCellStyle8;
       resources.ApplyResources(this.BlinkOff, "BlinkOff");
-      this.BlinkOff.Image = global::SolriRo.SolriRo_Properties.Resources.EmptyAspect;
+      this.BlinkOff.Image = global::SolriRo.Properties.Resources.EmptyAspect;
       this.BlinkOff.ImageLayout = System.Windows.Forms.DataGridViewImageCellLayout.Zoom;
       this.BlinkOff.Name = "BlinkOff";
       // 
@@ -768,14 +768,14 @@ namespace SolriRo
       // upRowToolStripMenuItem
       // 
       resources.ApplyResources(this.upRowToolStripMenuItem, "upRowToolStripMenuItem");
-      this.upRowToolStripMenuItem.Image = global::SolriRo.SolriRo_Properties.Resources.arrow_up_blue;
+      this.upRowToolStripMenuItem.Image = global::SolriRo.Properties.Resources.arrow_up_blue;
       this.upRowToolStripMenuItem.Name = "upRowToolStripMenuItem";
       this.upRowToolStripMenuItem.Click += new System.EventHandler(this.upRowToolStripMenuItem_Click);
       // 
       // downRowToolStripMenuItem
       // 
       resources.ApplyResources(this.downRowToolStripMenuItem, "downRowToolStripMenuItem");
-      this.downRowToolStripMenuItem.Image = global::SolriRo.SolriRo_Properties.Resources.arrow_down_blue;
+      this.downRowToolStripMenuItem.Image = global::SolriRo.Properties.Resources.arrow_down_blue;
       this.downRowToolStripMenuItem.Name = "downRowToolStripMenuItem";
       this.downRowToolStripMenuItem.Click += new System.EventHandler(this.downRowToolStripMenuItem_Click);
       // 
@@ -818,7 +818,7 @@ namespace SolriRo
       this.ImportButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.DarkOrange;
       this.ImportButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(241)))), ((int)(((byte)(251)))));
       this.ImportButton.ForeColor = System.Drawing.Color.Black;
-      this.ImportButton.Image = global::SolriRo.SolriRo_Properties.Resources.import_flat_orange;
+      this.ImportButton.Image = global::SolriRo.Properties.Resources.import_flat_orange;
       this.ImportButton.Name = "ImportButton";
       this.TheTooltip.SetToolTip(this.ImportButton, resources.GetString("ImportButton.ToolTip"));
       this.ImportButton.UseVisualStyleBackColor = true;
@@ -831,7 +831,7 @@ namespace SolriRo
       this.ExportButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.DarkOrange;
       this.ExportButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(241)))), ((int)(((byte)(251)))));
       this.ExportButton.ForeColor = System.Drawing.Color.Black;
-      this.ExportButton.Image = global::SolriRo.SolriRo_Properties.Resources.export_flat_green;
+      this.ExportButton.Image = global::SolriRo.Properties.Resources.export_flat_green;
       this.ExportButton.Name = "ExportButton";
       this.TheTooltip.SetToolTip(this.ExportButton, resources.GetString("ExportButton.ToolTip"));
       this.ExportButton.UseVisualStyleBackColor = true;

@@ -140,7 +140,7 @@ namespace SolriRo
             // Property_Image
             // 
             resources.ApplyResources(this.Property_Image, "Property_Image");
-            this.Property_Image.Image = global::SolriRo.SolriRo_Properties.Resources.dcc;
+            this.Property_Image.Image = global::SolriRo.Properties.Resources.dcc;
             this.TheTooltip.SetToolTip(this.Property_Image, resources.GetString("Property_Image.ToolTip"));
             // 
             // Content_Panel

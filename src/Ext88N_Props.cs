@@ -176,8 +176,8 @@ namespace SolriRo
 				int d = feedback - firstContact;
 				ContactSet cont = CommandStation.Instance.ext88.S88Contacts[d / 8];
 				DataGridViewRow thisRow = s88ContactGrid.Rows[d / 8];
-				Image red = SolriRo_Properties.Resources.media_stop_red___padded;
-				Image green = SolriRo_Properties.Resources.media_stop___padded;
+				Image red = Properties.Resources.media_stop_red___padded;
+				Image green = Properties.Resources.media_stop___padded;
 
 				// The bus, address and polarity that reported the change are stored per bit in the
 				// row's ContactSet.
@@ -308,7 +308,7 @@ namespace SolriRo
 			else
 			{
 				if (firstContactChanged
-					&& MessageBox.Show(this, SolriRo_Properties.Resources.AUTO_RENUMBER, this.Text, MessageBoxButtons.YesNo)
+					&& MessageBox.Show(this, Properties.Resources.AUTO_RENUMBER, this.Text, MessageBoxButtons.YesNo)
 					== DialogResult.Yes)
 				{
 					// Renumbers every s16 input from the first contact: with first contact 16, the
@@ -356,7 +356,7 @@ namespace SolriRo
 			{
 				// When IsDR is true the base image is used; otherwise the station-specific
 				// resource image is shown.
-				return CommandStation.Instance.IsDR ? base.PropertyImage : SolriRo_Properties.Resources.YD6016ES_Small;
+				return CommandStation.Instance.IsDR ? base.PropertyImage : Properties.Resources.YD6016ES_Small;
 			}
 		}
 
@@ -1354,7 +1354,7 @@ namespace SolriRo
 			this.RefreshModules.FlatAppearance.BorderSize = 0;
 			this.RefreshModules.FlatAppearance.MouseDownBackColor = System.Drawing.Color.DarkOrange;
 			this.RefreshModules.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(241)))), ((int)(((byte)(251)))));
-			this.RefreshModules.Image = global::SolriRo.SolriRo_Properties.Resources.redo_flat;
+			this.RefreshModules.Image = global::SolriRo.Properties.Resources.redo_flat;
 			this.RefreshModules.Name = "RefreshModules";
 			this.TheTooltip.SetToolTip(this.RefreshModules, resources.GetString("RefreshModules.ToolTip"));
 			this.RefreshModules.UseVisualStyleBackColor = true;

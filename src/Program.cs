@@ -17,7 +17,7 @@ namespace SolriRo
 
 		public static RegistryKey ModuleKey = null;
 
-		public static System.Drawing.Image ConfigImage = SolriRo_Properties.Resources.IB_3_Small;
+		public static System.Drawing.Image ConfigImage = Properties.Resources.IB_3_Small;
 
 		[DllImport("SHCore.dll", SetLastError = true)]
 		private static extern bool SetProcessDpiAwareness(PROCESS_DPI_AWARENESS awareness);

@@ -229,7 +229,7 @@ namespace SolriRo
 			// Property_Image
 			// 
 			resources.ApplyResources(this.Property_Image, "Property_Image");
-			this.Property_Image.Image = global::SolriRo.SolriRo_Properties.Resources.dcc;
+			this.Property_Image.Image = global::SolriRo.Properties.Resources.dcc;
 			// 
 			// Content_Panel
 			// 
@@ -274,7 +274,7 @@ namespace SolriRo
 			this.ImportButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(241)))), ((int)(((byte)(251)))));
 			resources.ApplyResources(this.ImportButton, "ImportButton");
 			this.ImportButton.ForeColor = System.Drawing.Color.Black;
-			this.ImportButton.Image = global::SolriRo.SolriRo_Properties.Resources.import_flat_orange;
+			this.ImportButton.Image = global::SolriRo.Properties.Resources.import_flat_orange;
 			this.ImportButton.Name = "ImportButton";
 			this.TheTooltip.SetToolTip(this.ImportButton, resources.GetString("ImportButton.ToolTip"));
 			this.ImportButton.UseVisualStyleBackColor = true;
@@ -287,7 +287,7 @@ namespace SolriRo
 			this.ExportButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(241)))), ((int)(((byte)(251)))));
 			resources.ApplyResources(this.ExportButton, "ExportButton");
 			this.ExportButton.ForeColor = System.Drawing.Color.Black;
-			this.ExportButton.Image = global::SolriRo.SolriRo_Properties.Resources.export_flat_green;
+			this.ExportButton.Image = global::SolriRo.Properties.Resources.export_flat_green;
 			this.ExportButton.Name = "ExportButton";
 			this.TheTooltip.SetToolTip(this.ExportButton, resources.GetString("ExportButton.ToolTip"));
 			this.ExportButton.UseVisualStyleBackColor = true;

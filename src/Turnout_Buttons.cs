@@ -56,8 +56,8 @@ namespace SolriRo {
       }
    }
    public class TurnoutButtons : UserControl {
-      public static System.Media.SoundPlayer clickPlayer = new System.Media.SoundPlayer(global::SolriRo.SolriRo_Properties.Resources.click);
-      public static System.Media.SoundPlayer clickUpPlayer = new System.Media.SoundPlayer(global::SolriRo.SolriRo_Properties.Resources.click_up);
+      public static System.Media.SoundPlayer clickPlayer = new System.Media.SoundPlayer(global::SolriRo.Properties.Resources.click);
+      public static System.Media.SoundPlayer clickUpPlayer = new System.Media.SoundPlayer(global::SolriRo.Properties.Resources.click_up);
       private bool canAspects { get { return !CommandStation.Instance.IsDR; } }
 
       private Image blinkOnImage;
@@ -190,7 +190,7 @@ namespace SolriRo {
                      value = Aspects[0].Aspect;
                   }
                } while (again);
-               if (Aspects.Count != 0) Aspect_Box.Image = global::SolriRo.SolriRo_Properties.Resources.MissingAspect;
+               if (Aspects.Count != 0) Aspect_Box.Image = global::SolriRo.Properties.Resources.MissingAspect;
             } catch (Exception ex) {
                CommandStation.Instance.Log("Aspect Setting error: " + ex.ToString());
             }
@@ -278,7 +278,7 @@ namespace SolriRo {
          set {
             if (value == null) {
                _config = new ButtonPanelConfig();
-               Aspect_Box.Image = global::SolriRo.SolriRo_Properties.Resources.EmptyAspect;
+               Aspect_Box.Image = global::SolriRo.Properties.Resources.EmptyAspect;
                blinkOnImage = null;
                blinkOffImage = null;
             } else {
@@ -375,7 +375,7 @@ namespace SolriRo {
             foreach (AspectConfig aspectConfig in Aspects) {
                try {
                   if (!String.IsNullOrEmpty(aspectConfig.SteadyImage) || String.IsNullOrEmpty(aspectConfig.BlinkOffImage))
-                     AspectPicker.Items.Add(new ToolStripMenuItem { DisplayStyle = ToolStripItemDisplayStyle.Image, Image = !String.IsNullOrEmpty(aspectConfig.SteadyImage) ? new Bitmap(aspectConfig.SteadyImage) : global::SolriRo.SolriRo_Properties.Resources.MissingAspect, Tag = aspectConfig, BackColor = aspectConfig.Aspect == Aspect ? Color.LightSkyBlue : BackColor });
+                     AspectPicker.Items.Add(new ToolStripMenuItem { DisplayStyle = ToolStripItemDisplayStyle.Image, Image = !String.IsNullOrEmpty(aspectConfig.SteadyImage) ? new Bitmap(aspectConfig.SteadyImage) : global::SolriRo.Properties.Resources.MissingAspect, Tag = aspectConfig, BackColor = aspectConfig.Aspect == Aspect ? Color.LightSkyBlue : BackColor });
                } catch (Exception ex) {
                   MessageBox.Show(this, "Cannot load: " + aspectConfig.SteadyImage + "\n\n" + ex.Message, "IB 3");
                }
@@ -501,7 +501,7 @@ namespace SolriRo {
          Close_Button.MouseUp += Close_Button_MouseUp;
          // Aspect_Box
          Aspect_Box.Cursor = Cursors.Hand;
-         Aspect_Box.Image = global::SolriRo.SolriRo_Properties.Resources.EmptyAspect;
+         Aspect_Box.Image = global::SolriRo.Properties.Resources.EmptyAspect;
          resources.ApplyResources(Aspect_Box, "Aspect_Box");
          Aspect_Box.Name = "Aspect_Box";
          Aspect_Box.TabStop = false;
