@@ -934,6 +934,8 @@ public class ScriptEngine
         MessageBoxButtons? buttons = sParms.Length > 0 ? Enum.Parse(typeof(MessageBoxButtons), sParms[0], true) as MessageBoxButtons? : MessageBoxButtons.OK;
         MessageBoxIcon? icon = sParms.Length > 1 ? Enum.Parse(typeof(MessageBoxIcon), sParms[1], true) as MessageBoxIcon? : MessageBoxIcon.Information;
         MessageBoxDefaultButton? defbuttons = sParms.Length > 2 ? Enum.Parse(typeof(MessageBoxDefaultButton), sParms[2], true) as MessageBoxDefaultButton? : MessageBoxDefaultButton.Button1;
+        if (CommandStation.Instance.SolriRo.InvokeRequired)
+            return (string)CommandStation.Instance.SolriRo.Invoke(new Func<string>(() => MessageHandler(parms, args)));
         return MessageBox.Show(args.Replace("\\n", "\n").Replace("\\t", "\t"), "IB 3 Script", buttons.HasValue ? (MessageBoxButtons)buttons : MessageBoxButtons.OK, icon.HasValue ? (MessageBoxIcon)icon : MessageBoxIcon.Asterisk, defbuttons.HasValue ? (MessageBoxDefaultButton)defbuttons : MessageBoxDefaultButton.Button1).ToString();
         }
 
